@@ -87,7 +87,7 @@ namespace ZalvaRia
             System.Drawing.Bitmap bmp = null;
             try
             {
-                bmp = generator.CreateQrCode(text, QRCoder.QRCodeGenerator.ECCLevel.M, false).GetGraphic(20);
+                bmp = new QRCoder.QRCode(generator.CreateQrCode(text, QRCoder.QRCodeGenerator.ECCLevel.M, false)).GetGraphic(20);
             }
             catch(Exception )
             {

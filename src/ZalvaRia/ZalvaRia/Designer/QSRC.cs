@@ -1630,7 +1630,7 @@ namespace ZalvaRia
                 }
                 catch (System.Exception ex)
                 {
-                if (iAppMode == modgen.enumAppMode.eProduction)
+                if (iAppMode == 0)
                     ExceptionHandler.HandleException(iAppMode, ex, "LoadAccyItemComponentCharges", "QSRC");
                 else
                 {
