@@ -24,8 +24,6 @@ namespace ZalvaRia
             export_word = 3
         }
 
-        static DbProviderFactory factory = DbProviderFactories.GetFactory("System.Data.OleDb");
-
         public struct typeException
         {
             //Exception Table
