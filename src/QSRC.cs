@@ -134,6 +134,7 @@ namespace ZalvaRia {
                 for (i = 0; i < aQualityPlans.Count; i++) {
 
                     lQPKey = (long)aQualityPlans[i];
+                    objNote.szNoteReference = lQPKey.ToString();
 
                     if (m_bFactory) {
                         if (!IsQPStandard(lQPKey)) {

@@ -482,7 +482,7 @@ namespace ZalvaRia
 			{
 				// prepare SQL statement
 				sSQL = "SELECT COUNT(*) AS CNT FROM QUOTE_ITP_OPTIONWH WHERE ITP_ID = " + iITPId.ToString();
-				sSQL += "AND ITP_OPTION_ID >= 1000";
+				sSQL += " AND ITP_OPTION_ID >= 1000";
 				dbComd = new System.Data.OleDb.OleDbCommand((string) sSQL, m_vnxconn);
 				
 				// execute SQL

@@ -1128,20 +1128,6 @@ namespace ZalvaRia
                     m_CurrentComponentPrices.Add(stObject);
                 }
 
-				if ((GetParmValue("Pricing.fGaugesCharge") != "0") && (GetParmValue("Pricing.fGaugesCharge") != ""))
-				{
-					stObject.szComponent = "Positioner";
-					stObject.nComponentSort = 7;
-					stObject.nSubSort = 14;
-					stObject.szSubComponent = "(+) Gauges Adder";
-					if (GetParmValue("Pricing.fGaugesCharge") == "-1") stObject.szSubComponentCharge = "CF";
-					else stObject.szSubComponentCharge = GetParmValue("Pricing.fGaugesCharge");
-					stObject.szCNPrice = "";
-					stObject.szDiscount = "";
-					stObject.szNet = "0";
-					m_CurrentComponentPrices.Add(stObject);
-				}
-
                 if ((GetParmValue("Pricing.fPositionerMountKitCharge") != "0") && (GetParmValue("Pricing.fPositionerMountKitCharge") != ""))
                 {
                     stObject.szComponent = "Positioner";

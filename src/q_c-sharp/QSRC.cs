@@ -188,7 +188,7 @@ namespace ZalvaRia
                     rev = new typeCOREV();
                     rev.paramvalue = rev_reader.GetValue(rev_reader.GetOrdinal("NEW_VALUE")).ToString().Trim();
 
-                    m_CO_REV.Add(rev_reader.GetValue(rev_reader.GetOrdinal("PARAMNAME")).ToString(), rev);
+                    m_CO_REV[rev_reader.GetValue(rev_reader.GetOrdinal("PARAMNAME")).ToString()] = rev;
                 }
 
                 if (!rev_reader.IsClosed) rev_reader.Close();
@@ -403,6 +403,7 @@ namespace ZalvaRia
                 m_ItemNotes.Clear();
 
                 LoadItemPaintNote(szline);
+                LoadItemQualityPlans(szline);
                 LoadItemUserNotes(szline);
             }
             catch (Exception exp)

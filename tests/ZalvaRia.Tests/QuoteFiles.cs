@@ -16,7 +16,7 @@ public sealed class QuoteFiles : IDisposable
 
     static QuoteFiles()
     {
-        Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Path.GetTempPath(), "zalvaria-registry"));
+        Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Path.GetTempPath(), "zalvaria-registry-" + Guid.NewGuid().ToString("N")));
     }
 
     public QuoteFiles()

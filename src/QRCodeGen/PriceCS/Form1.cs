@@ -294,8 +294,12 @@ namespace ZalvaRia
             try
             {
                 m_QuoteNotes.Clear();
+                m_mnssconn.Close();
+                m_mnssconn.Open();
+                PostQuotePaintNotes();
                 PostQuoteQualityPlans();
                 PostQuoteFactoryNotes();
+                m_mnssconn.Close();
             }
             catch (Exception ex)
             {
@@ -502,6 +506,7 @@ namespace ZalvaRia
                         {
                             case 51974:
                                 ptInfo.lQPlanID = Convert.ToInt64(szValue);
+                                szProc = szValue;
                                 break;
                             case 965218:
                                 ptInfo.szProcedure = szValue;

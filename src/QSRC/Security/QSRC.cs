@@ -249,8 +249,8 @@ namespace ZalvaRia
 						itm.szListPrice=this.GetParmValue("Pricing.Base.Protection.fListPrice");
 					itm.szSubComponentCharge="";
 					itm.szCNPrice=GetParmValuef("Pricing.Base.Protection.fConsumerNet").ToString();
-					itm.szDiscount=GetParmValue("Pricing.Base.Compliance.fDiscount");
-					itm.szNet=GetParmValuef("Pricing.Base.Compliance.fFinalPrice").ToString();
+					itm.szDiscount=GetParmValue("Pricing.Base.Protection.fDiscount");
+					itm.szNet=GetParmValuef("Pricing.Base.Protection.fFinalPrice").ToString();
 					itm.szCNMultiplier=GetParmValuef("Parameters.Pricing.Base.fProtectionMultiplier").ToString();
 					m_CurrentComponentPrices.Add(itm);
 				}	
@@ -398,7 +398,7 @@ namespace ZalvaRia
 				{
 					itm.szComponent="General Adders";
 					itm.nComponentSort=9;
-					itm.nSubSort=1;
+					itm.nSubSort=2;
 					itm.szSubComponent="(+) Packaging Adder";
 					if(this.GetParmValue("Pricing.fPackingCharge")=="-1")
 						itm.szSubComponentCharge="CF";

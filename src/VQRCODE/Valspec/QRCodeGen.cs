@@ -922,7 +922,7 @@ namespace ZalvaRia
                                 foreach (typeNote item in m_ItemNotes)
                                 {
 
-                                    if (item.szNoteRef == sNoteReference)
+                                    if (item.szNoteReference == sNoteReference)
                                     {
                                         retVal += item.szNoteReference + " - " + item.szNoteSubject + " - " + item.szNoteText + "\r\n";
                                     }
