@@ -11,6 +11,7 @@ namespace System.Data.OleDb
         private readonly SqliteDataReader m_Reader;
         private readonly OleDbConnection m_Connection;
         private readonly string m_CommandText;
+        private bool m_bOnRow;
 
         internal OleDbDataReader(SqliteDataReader reader, OleDbConnection connection, string commandText)
         {
@@ -20,7 +21,7 @@ namespace System.Data.OleDb
             m_Connection.ReaderOpened(this);
         }
 
-        public override bool Read() { return m_Reader.Read(); }
+        public override bool Read() { m_bOnRow = m_Reader.Read(); return m_bOnRow; }
         public override bool IsClosed { get { return m_Reader.IsClosed; } }
         public override bool HasRows { get { return m_Reader.HasRows; } }
         public override int FieldCount { get { return m_Reader.FieldCount; } }
@@ -29,7 +30,13 @@ namespace System.Data.OleDb
         public override object this[int ordinal] { get { return GetValue(ordinal); } }
         public override object this[string name] { get { return GetValue(GetOrdinal(name)); } }
 
-        public override object GetValue(int ordinal) { return m_Reader.GetValue(ordinal); }
+        // as Jet, no value before the first row or after the last
+        public override object GetValue(int ordinal)
+        {
+            if (!m_bOnRow)
+                throw new InvalidOperationException("No data exists for the row/column.");
+            return m_Reader.GetValue(ordinal);
+        }
         public override string GetName(int ordinal) { return m_Reader.GetName(ordinal); }
         public override bool IsDBNull(int ordinal) { return m_Reader.IsDBNull(ordinal); }
         public override bool NextResult() { return m_Reader.NextResult(); }
