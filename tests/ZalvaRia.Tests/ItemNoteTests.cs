@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using Xunit;
 using ZalvaRia;
 
@@ -24,7 +25,7 @@ public class ItemNoteTests
 
             Assert.Empty(MessageBoxes.Closed(() => qsrc.LoadLine("1")));
 
-            List<QSRC.typeNote> aNotes = Notes(qsrc.m_ItemNotes);
+            List<QSRC.typeNote> aNotes = qsrc.m_ItemNotes.Cast<QSRC.typeNote>().ToList();
             Assert.Equal(new[] { "A - Paint Procedure", "B - Factory Quality Plans", "C - User Notes", "B - Technical Notes" }, aNotes.ConvertAll(n => n.szNoteType));
             Assert.Equal(new[] { "6", "31", "N01", "SYS03" }, aNotes.ConvertAll(n => n.szNoteReference));
             Assert.Equal(" Procedure : Epoxy \n Paint Prep: SA 2.5 \n \nPaint to spec \n\nFP-6", aNotes[0].szNoteText);
@@ -51,9 +52,9 @@ public class ItemNoteTests
 
             List<string> aBoxes = MessageBoxes.Closed(() =>
             {
-                qsrc.LoadLine("1"); aLine1 = Notes(qsrc.m_ItemNotes);
-                qsrc.LoadLine("2"); aLine2 = Notes(qsrc.m_ItemNotes);
-                qsrc.LoadLine("3"); aLine3 = Notes(qsrc.m_ItemNotes);
+                qsrc.LoadLine("1"); aLine1 = qsrc.m_ItemNotes.Cast<QSRC.typeNote>().ToList();
+                qsrc.LoadLine("2"); aLine2 = qsrc.m_ItemNotes.Cast<QSRC.typeNote>().ToList();
+                qsrc.LoadLine("3"); aLine3 = qsrc.m_ItemNotes.Cast<QSRC.typeNote>().ToList();
             });
 
             Assert.Empty(aBoxes);
@@ -79,9 +80,9 @@ public class ItemNoteTests
 
             List<string> aBoxes = MessageBoxes.Closed(() =>
             {
-                qsrc.LoadLine("1"); aQuote = Notes(qsrc.m_ItemNotes);
+                qsrc.LoadLine("1"); aQuote = qsrc.m_ItemNotes.Cast<QSRC.typeNote>().ToList();
                 qsrc.m_bFactory = true;
-                qsrc.LoadLine("1"); aFactory = Notes(qsrc.m_ItemNotes);
+                qsrc.LoadLine("1"); aFactory = qsrc.m_ItemNotes.Cast<QSRC.typeNote>().ToList();
             });
 
             Assert.Empty(aBoxes);
@@ -112,7 +113,7 @@ public class ItemNoteTests
 
             Assert.Empty(aBoxes);
             Assert.Equal(" ● SYS21:Weld map ● SYS03:Epreuve", sRefs);
-            List<QSRC.typeNote> aNotes = Notes(qsrc.m_ItemNotes);
+            List<QSRC.typeNote> aNotes = qsrc.m_ItemNotes.Cast<QSRC.typeNote>().ToList();
             Assert.Equal(new[] { "B - Remarques Techniques ", "C - Commentaires techniques" }, aNotes.ConvertAll(n => n.szNoteType));
             Assert.Equal("Epreuve hydraulique", aNotes[0].szNoteText);
             Assert.Equal("Map of welds", aNotes[1].szNoteText);
@@ -189,13 +190,5 @@ public class ItemNoteTests
             }));
             Assert.Equal(new[] { "FV-1", "FV-3", "", " " }, aApplied);
         }
-    }
-
-    private static List<QSRC.typeNote> Notes(ArrayList aNotes)
-    {
-        List<QSRC.typeNote> aList = new List<QSRC.typeNote>();
-        foreach (QSRC.typeNote note in aNotes)
-            aList.Add(note);
-        return aList;
     }
 }

@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using Xunit;
 using ZalvaRia;
 
@@ -23,7 +24,7 @@ public class QuoteNoteTests
 
             Assert.Empty(MessageBoxes.Closed(() => { qsrc.LoadLine("1"); qsrc.LoadLine("2"); qsrc.LoadQuoteNotes(); }));
 
-            List<QSRC.typeNote> aNotes = Notes(qsrc.m_QuoteNotes);
+            List<QSRC.typeNote> aNotes = qsrc.m_QuoteNotes.Cast<QSRC.typeNote>().ToList();
             Assert.Equal(new[] { "A - Paint Procedures", "A - Paint Procedures", "B - Quality Plans", "C - User Note" }, aNotes.ConvertAll(n => n.szNoteType));
             Assert.Equal(new[] { "12-2-7", "13-2-7", "Q31", "N01" }, aNotes.ConvertAll(n => n.szNoteReference));
             Assert.Equal("Procedure : Procedure 12\nPaint Prep: Prep 2\nPaint     : Paint 7\n\nEpoxy system\n\nFP-12", aNotes[0].szNoteText);
@@ -50,9 +51,9 @@ public class QuoteNoteTests
             List<string> aBoxes = MessageBoxes.Closed(() =>
             {
                 qsrc.LoadLine("1");
-                qsrc.LoadQuoteNotes(); aQuote = Notes(qsrc.m_QuoteNotes);
+                qsrc.LoadQuoteNotes(); aQuote = qsrc.m_QuoteNotes.Cast<QSRC.typeNote>().ToList();
                 qsrc.m_bFactory = true;
-                qsrc.LoadQuoteNotes(); aFactory = Notes(qsrc.m_QuoteNotes);
+                qsrc.LoadQuoteNotes(); aFactory = qsrc.m_QuoteNotes.Cast<QSRC.typeNote>().ToList();
             });
 
             Assert.Empty(aBoxes);
@@ -78,9 +79,9 @@ public class QuoteNoteTests
             {
                 qsrc.LoadLine("1");
                 qsrc.LoadLine("2");
-                qsrc.LoadQuoteNotes(); aLoaded = Notes(qsrc.m_QuoteNotes);
+                qsrc.LoadQuoteNotes(); aLoaded = qsrc.m_QuoteNotes.Cast<QSRC.typeNote>().ToList();
                 qsrc.ResetPaintNoteMap();
-                qsrc.LoadQuoteNotes(); aReset = Notes(qsrc.m_QuoteNotes);
+                qsrc.LoadQuoteNotes(); aReset = qsrc.m_QuoteNotes.Cast<QSRC.typeNote>().ToList();
             });
 
             Assert.Empty(aBoxes);
@@ -96,13 +97,5 @@ public class QuoteNoteTests
         files.Quote(string.Format(sSql, line, "iPainting", sProcedure, 51974) + string.Format(sSql, line, "sPainting", "Procedure " + sProcedure, 965218) +
                     string.Format(sSql, line, "iPrep", sPrep, 965219) + string.Format(sSql, line, "sPrep", "Prep " + sPrep, 965220) +
                     string.Format(sSql, line, "iPaint", sPaint, 965221) + string.Format(sSql, line, "sPaint", "Paint " + sPaint, 965222));
-    }
-
-    private static List<QSRC.typeNote> Notes(ArrayList aNotes)
-    {
-        List<QSRC.typeNote> aList = new List<QSRC.typeNote>();
-        foreach (QSRC.typeNote note in aNotes)
-            aList.Add(note);
-        return aList;
     }
 }
