@@ -152,8 +152,6 @@ namespace ZalvaRia
                 LoadExceptions();
                 LoadPaintNoteMap(szline);
                 LoadCOREV_NEW(szline);
-
-                m_mnssconn.Close();
             }
             catch (Exception e)
             {

@@ -106,9 +106,8 @@ public class ItemNoteTests
 
             List<string> aBoxes = MessageBoxes.Closed(() =>
             {
-                qsrc.SetCurrentLine("1");
-                sRefs = qsrc.GetFNNoteRefs();
                 qsrc.LoadLine("1");
+                sRefs = qsrc.GetFNNoteRefs();
             });
 
             Assert.Empty(aBoxes);

@@ -45,6 +45,7 @@ public class ItpTests
 
             List<string> aBoxes = MessageBoxes.Closed(() =>
             {
+                qsrc.LoadLine("1");
                 bHasItp = qsrc.checkITP();
                 qsrc.LoadITP("1, 2, 3");
                 qsrc.sValidForOrder = new[] { "Item No", "Tag No", "Line No" };

@@ -20,9 +20,11 @@ public class LineTests
                         "INSERT INTO CO_LINE_REV_HEADER (LINE, LINESUF, REVISION, REV_INDEX, REV_INDEX_DATE, REV_USER, REV_DESC) VALUES (1, 0, 2, 11, '2024-04-01 00:00:00', 'bob', 'Resized');" +
                         "INSERT INTO CO_LINE_REV_DETAIL (LINE, LINESUF, REVISION, REVISION_SEQ, PARAMTAG, PROPERTY_NAME, OLD_VALUE, NEW_VALUE) VALUES (1, 0, 2, 1, 5, 'Inlet Size', '2', '2.5');");
             QSRC qsrc = files.Open(2);
+            string sFluid = null;
 
-            Assert.Empty(MessageBoxes.Closed(() => qsrc.LoadLine("1")));
+            Assert.Empty(MessageBoxes.Closed(() => { qsrc.LoadLine("1"); sFluid = qsrc.GetFulidName(7, 1, 2); }));
 
+            Assert.Equal("Eau", sFluid);
             Assert.Equal("1", qsrc.m_currentline.lineno);
             Assert.Equal("Eau", qsrc.GetParmValue(FluidName));
             Assert.Equal("2.5", qsrc.GetParmValue(InletSize));

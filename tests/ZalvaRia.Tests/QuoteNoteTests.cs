@@ -14,16 +14,19 @@ public class QuoteNoteTests
             files.Mnss("INSERT INTO QPLANS_LNG VALUES (12, 1, 'Epoxy', 'Epoxy system', 'FP-12', '', 'P12'), (13, 1, 'Zinc', 'Zinc system', 'FP-13', '', 'P13');" +
                        "INSERT INTO QPLANS_LNG VALUES (31, 1, 'Oxygen cleaning', 'Clean for O2', 'FP-31', 'ASTM G93', 'Q31');" +
                        "INSERT INTO FACTORY_QPLANS_L VALUES (3, 31, 1, 1, 0);" +
-                       "INSERT INTO NOTETYPE_LNG VALUES (1, 'Cleaning', 1); INSERT INTO SUBNOTETYPE_LNG VALUES (1, 'General', 1);");
+                       "INSERT INTO NOTETYPE_LNG VALUES (1, 'Cleaning', 1); INSERT INTO SUBNOTETYPE_LNG VALUES (1, 'General', 1);" +
+                       "INSERT INTO FLUID_LNG VALUES (7, 1, 'Water', 1);");
             files.Line(1, 1, "Parameters.Pricing.iFactory", "3");
             files.Line(2, 1, "Parameters.Pricing.iFactory", "3");
             Paint(files, 1, "12", "2", "7");
             Paint(files, 2, "13", "2", "7");
             files.Quote("INSERT INTO FACTORY_NOTES (FACTORY_NOTE_ID, REFERENCE, TITLE, DESCRIPTION, CATEGORY_ID) VALUES (1, 'N01', 'Tag plate', 'Steel plate', 1);");
             QSRC qsrc = files.Open();
+            string sFluid = null;
 
-            Assert.Empty(MessageBoxes.Closed(() => { qsrc.LoadLine("1"); qsrc.LoadLine("2"); qsrc.LoadQuoteNotes(); }));
+            Assert.Empty(MessageBoxes.Closed(() => { qsrc.LoadLine("1"); qsrc.LoadLine("2"); qsrc.LoadQuoteNotes(); sFluid = qsrc.GetFulidName(7, 1, 1); }));
 
+            Assert.Equal("Water", sFluid);
             List<QSRC.typeNote> aNotes = qsrc.m_QuoteNotes.Cast<QSRC.typeNote>().ToList();
             Assert.Equal(new[] { "A - Paint Procedures", "A - Paint Procedures", "B - Quality Plans", "C - User Note" }, aNotes.ConvertAll(n => n.szNoteType));
             Assert.Equal(new[] { "12-2-7", "13-2-7", "Q31", "N01" }, aNotes.ConvertAll(n => n.szNoteReference));
@@ -70,6 +73,7 @@ public class QuoteNoteTests
         {
             files.Line(1, 1, "Parameters.Pricing.iFactory", "3");
             files.Line(2, 2, "Parameters.Pricing.iFactory", "3");
+            files.Line(3, 5, "Parameters.Pricing.iFactory", "3");
             Paint(files, 1, "12", "2", "7");
             Paint(files, 2, "12", "2", "7");
             QSRC qsrc = files.Open();
@@ -79,6 +83,7 @@ public class QuoteNoteTests
             {
                 qsrc.LoadLine("1");
                 qsrc.LoadLine("2");
+                qsrc.LoadLine("3");
                 qsrc.LoadQuoteNotes(); aLoaded = qsrc.m_QuoteNotes.Cast<QSRC.typeNote>().ToList();
                 qsrc.ResetPaintNoteMap();
                 qsrc.LoadQuoteNotes(); aReset = qsrc.m_QuoteNotes.Cast<QSRC.typeNote>().ToList();

@@ -294,12 +294,9 @@ namespace ZalvaRia
             try
             {
                 m_QuoteNotes.Clear();
-                m_mnssconn.Close();
-                m_mnssconn.Open();
                 PostQuotePaintNotes();
                 PostQuoteQualityPlans();
                 PostQuoteFactoryNotes();
-                m_mnssconn.Close();
             }
             catch (Exception ex)
             {
@@ -533,7 +530,7 @@ namespace ZalvaRia
                     }
                 }
                 ptInfo.szNoteRef = szProc+"-"+szPrep + "-" + szPaint;
-                if(ptInfo.szNoteRef!=null && !m_PaintNoteMap.ContainsKey(ptInfo.szNoteRef))
+                if(ptInfo.szNoteRef!="--" && !m_PaintNoteMap.ContainsKey(ptInfo.szNoteRef))
                     m_PaintNoteMap[ptInfo.szNoteRef] = ptInfo;
                 if (!reader.IsClosed)
                     reader.Close();
