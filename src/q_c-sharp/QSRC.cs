@@ -449,8 +449,7 @@ namespace ZalvaRia
 
                 if (GetParmValue("QualityPlans.sCustomPaintNoteRef") != "")
                 {
-                    ReferenceVal = GetParmValueL("Parameters.FactoryData.QualityPlans.General.Painting.iPainting").ToString();
-                    ReferenceVal = ReferenceVal.Substring(0, ReferenceVal.LastIndexOf('-'));
+                    ReferenceVal = "P" + GetParmValueL("Parameters.FactoryData.QualityPlans.General.Painting.iPainting").ToString("00");
                     ReferenceVal = ReferenceVal + '(' + GetParmValue("QualityPlans.sCustomPaintNoteRef") + ')';
                     paintNote.szNoteReference = ReferenceVal;
                 }

@@ -47,14 +47,16 @@ public class ItemNoteTests
             files.Line(1, 1, Painting + "iPainting", "5");
             files.Line(2, 10, Painting + "iPainting", "6");
             files.Line(3, 3, Painting + "iPainting", "7");
+            files.Line(4, 1, Painting + "iPainting", "6", "QualityPlans.sCustomPaintNoteRef", "CP-9");
             QSRC qsrc = files.Open();
-            List<QSRC.typeNote> aLine1 = null, aLine2 = null, aLine3 = null;
+            List<QSRC.typeNote> aLine1 = null, aLine2 = null, aLine3 = null, aLine4 = null;
 
             List<string> aBoxes = MessageBoxes.Closed(() =>
             {
                 qsrc.LoadLine("1"); aLine1 = qsrc.m_ItemNotes.Cast<QSRC.typeNote>().ToList();
                 qsrc.LoadLine("2"); aLine2 = qsrc.m_ItemNotes.Cast<QSRC.typeNote>().ToList();
                 qsrc.LoadLine("3"); aLine3 = qsrc.m_ItemNotes.Cast<QSRC.typeNote>().ToList();
+                qsrc.LoadLine("4"); aLine4 = qsrc.m_ItemNotes.Cast<QSRC.typeNote>().ToList();
             });
 
             Assert.Empty(aBoxes);
@@ -62,7 +64,9 @@ public class ItemNoteTests
             Assert.Equal("6", Assert.Single(aLine2).szNoteReference);
             Assert.Equal("Standard Paint Procedure", aLine2[0].szNoteCategory);
             Assert.Empty(aLine3);
-            Assert.Equal(new object[] { "5", "6" }, new ArrayList(qsrc.m_AllSelectedItemNotes.Keys).ToArray());
+            Assert.Equal("P06(CP-9)", Assert.Single(aLine4).szNoteReference);
+            Assert.Equal("Custom Paint Procedure (See Note Reference)", aLine4[0].szNoteCategory);
+            Assert.Equal(new object[] { "5", "6", "P06(CP-9)" }, new ArrayList(qsrc.m_AllSelectedItemNotes.Keys).ToArray());
         }
     }
 

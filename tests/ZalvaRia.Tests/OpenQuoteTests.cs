@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using Xunit;
 using ZalvaRia;
 
@@ -36,6 +37,19 @@ public class OpenQuoteTests
 
             Assert.False(bLoaded);
             Assert.Equal(new[] { "VReports" }, aBoxes);
+        }
+    }
+
+    [Fact]
+    public void AMissingMasterDatabaseIsReportedByTheErrorMessage()
+    {
+        using (QuoteFiles files = new QuoteFiles())
+        {
+            File.Delete(files.MnssPath);
+
+            List<string> aBoxes = MessageBoxes.Closed(() => new QSRC(1));
+
+            Assert.Equal("VReports", aBoxes[0]);
         }
     }
 }

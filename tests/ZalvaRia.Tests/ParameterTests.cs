@@ -96,7 +96,7 @@ public class ParameterTests
         {
             files.Quote("INSERT INTO CO_LINE (LINE_NO, PRODUCT, INTE1) VALUES (1, 1, 1);" +
                         "INSERT INTO CO_LINE (LINE_NO, PRODUCT, INTE1, REF_LINE) VALUES (2, 5, 2, 1);" +
-                        "INSERT INTO CONFIG (LINE, PARAMNAME, PARAMVALUE, PARAMTAG) VALUES (1, '" + InletSize + "', '3', 5), (2, 'SprayWater.sModel', 'SW-3', 6);" +
+                        "INSERT INTO CONFIG (LINE, PARAMNAME, PARAMVALUE, PARAMTAG) VALUES (1, '" + InletSize + "', '3', 5), (2, 'SprayWater.sModel', 'SW-3', 6), (2, 'SprayWater.svsModel', 'SW-3X', 7);" +
                         "INSERT INTO CO_LINE_REV_DETAIL (LINE, LINESUF, REVISION, REVISION_SEQ, PARAMTAG, OLD_VALUE, NEW_VALUE) VALUES (1, 0, 1, 1, 5, '2', '2.5'), (1, 0, 2, 1, 5, '2.5', '3');");
             QSRC qsrc = files.Open();
             qsrc.LoadLine("1");
@@ -105,6 +105,7 @@ public class ParameterTests
             Assert.Equal(3.0, qsrc.GetParmRevValuef(InletSize, 2));
             Assert.Equal("", qsrc.GetParmRevValue(InletSize, 3));
             Assert.Equal("SW-3", qsrc.GetSprayWaterValveData(1, "SprayWater.sModel"));
+            Assert.Equal("SW-3X", qsrc.GetSprayWaterValveData(1, "SprayWater.sModel", "SprayWater.svsModel"));
             Assert.Equal("", qsrc.GetSprayWaterValveData(2, "SprayWater.sModel"));
         }
     }

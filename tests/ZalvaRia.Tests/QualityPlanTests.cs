@@ -105,6 +105,7 @@ public class QualityPlanTests
             Points(files, 28, "H", "", "", 1);
             Points(files, 40, "W", "H", "", 1);
             Points(files, 41, "", "", "R", 0);
+            files.Line(2, 1);
             QSRC qsrc = files.Open();
 
             List<string> aBoxes = MessageBoxes.Closed(() =>
@@ -121,6 +122,15 @@ public class QualityPlanTests
             Assert.Equal(new object[] { true, true, "H", false }, new object[] { plan.bPMICOC, plan.bPMICOC_body, plan.sPMICOC_body_ORG1, plan.bPMICOC_Trim });
             Assert.False(plan.bPackingTest);
             Assert.Equal(new object[] { "Solreria", "TPI", "Standard", false }, new object[] { plan.sORG1, plan.sORG3, plan.sITP_Type, plan.bSpecialFQP });
+
+            // a line without ITP has no plans, not those of the line before
+            Assert.Empty(MessageBoxes.Closed(() =>
+            {
+                qsrc.SetCurrentLine("2");
+                qsrc.LoadCONFIG("2");
+                qsrc.LaodFactoryQPlans();
+            }));
+            Assert.Empty(qsrc.m_FactoryQPlan);
         }
     }
 

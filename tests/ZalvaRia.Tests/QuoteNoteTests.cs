@@ -65,7 +65,8 @@ public class QuoteNoteTests
         }
     }
 
-    // lines painted alike share one note, a line without paint gives none, and ResetPaintNoteMap forgets them
+    // lines painted alike share one note, a line without paint (an accessory with no factory) gives none, and
+    // ResetPaintNoteMap forgets them
     [Fact]
     public void LinesPaintedAlikeShareOneNoteUntilResetPaintNoteMap()
     {
@@ -73,7 +74,7 @@ public class QuoteNoteTests
         {
             files.Line(1, 1, "Parameters.Pricing.iFactory", "3");
             files.Line(2, 2, "Parameters.Pricing.iFactory", "3");
-            files.Line(3, 5, "Parameters.Pricing.iFactory", "3");
+            files.Line(3, 5);
             Paint(files, 1, "12", "2", "7");
             Paint(files, 2, "12", "2", "7");
             QSRC qsrc = files.Open();

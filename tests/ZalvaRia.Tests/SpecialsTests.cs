@@ -51,6 +51,7 @@ public class SpecialsTests
         {
             files.Line(1, 1, "Special.Positioner.bModel", "-1", "Special.Positioner.bType", "0");
             files.Line(2, 1, "Special.Positioner.bType", "0");
+            files.Line(3, 1, "Special.Positioner.bTropicalization", "-1");
             QSRC qsrc = files.Open();
 
             qsrc.LoadLine("1");
@@ -58,6 +59,9 @@ public class SpecialsTests
 
             qsrc.LoadLine("2");
             Assert.False(qsrc.IsPostionerCustom());
+
+            qsrc.LoadLine("3");
+            Assert.True(qsrc.IsPostionerCustom());
         }
     }
 }

@@ -135,7 +135,7 @@ namespace ZalvaRia
             {
                 m_mnssconn.Open();
             }
-            catch (OdbcException ex)
+            catch (OleDbException ex)
             {
                 if (iAppMode == 0)
                     ExceptionHandler.HandleException(iAppMode, ex, "ConnectToMNSS", "QSRC");
@@ -437,7 +437,7 @@ namespace ZalvaRia
 
                 cmd.CommandText = szSqlcmd;
                 System.Data.Common.DbParameter factoryParam = cmd.CreateParameter();
-                factoryParam.Value = Convert.ToInt32(GetParmValue("Parameters.Pricing.iFactory"));
+                factoryParam.Value = GetParmValueI("Parameters.Pricing.iFactory");
                 cmd.Parameters.Add(factoryParam);
                 reader = cmd.ExecuteReader();
                 while (reader.Read())

@@ -676,7 +676,7 @@ namespace ZalvaRia
             if (GetParmValue("Special.Positioner.bRemoteMount") == "-1") return true;
             if (GetParmValue("Special.Positioner.bSunShade") == "-1") return true;
             if (GetParmValue("Special.Positioner.bTightShutoff") == "-1") return true;
-            if (GetParmValue("") == "-1") return true;
+            if (GetParmValue("Special.Positioner.bTropicalization") == "-1") return true;
             if (GetParmValue("Special.Positioner.bType") == "-1") return true;
             return false;
         }
@@ -802,7 +802,7 @@ namespace ZalvaRia
             string sParamName = "";
             try
             {
-                if (sParam != custParam && GetParmValue(custParam) != "")
+                if (sParam != custParam && GetSprayWaterValveData(iLineID, custParam) != "")
                 {
                     sParamName = custParam;
                 }
@@ -853,7 +853,7 @@ namespace ZalvaRia
         public bool CheckContactInfo(string sSelectedLines)
         {
 
-            OleDbCommand myCommand = new OleDbCommand("Select Count(PARAMNAME) as cnt from CONFIG where (PARAMVALUE ='' Or PARAMVALUE Is Null) And (PARAMNAME='Parameters.HiddenParms.UserPhone' Or PARAMNAME='Parameters.HiddenParms.User')  And LINE In (" + sSelectedLines + ");", m_vnxconn);
+            OleDbCommand myCommand = new OleDbCommand("Select Count(PARAMNAME) as cnt from CONFIG where (PARAMVALUE ='' Or PARAMVALUE Is Null) And (PARAMNAME='Parameters.HiddenParms.UserPhone' Or PARAMNAME='Parameters.HiddenParms.User')  And LINE In (" + SafeNumberList(sSelectedLines) + ");", m_vnxconn);
             OleDbDataReader myReader1;
             int iVal = 0;
             try
