@@ -49,6 +49,7 @@ namespace ZalvaRia
 					szfn = vnxreader3.GetValue(vnxreader3.GetOrdinal("REFERENCE")).ToString();
 					szfn2 = vnxreader3.GetValue(vnxreader3.GetOrdinal("TITLE")).ToString();
 					szfn3 = vnxreader3.GetValue(vnxreader3.GetOrdinal("LIST_PRICE")).ToString();
+					if (szfn3 == "") continue;
 
 					theComponentPrices.szComponent = szfn;
 					theComponentPrices.szComponent += "-";
@@ -121,6 +122,7 @@ namespace ZalvaRia
                     szfn = vnxreader3.GetValue(vnxreader3.GetOrdinal("REFERENCE")).ToString();
                     szfn2 = vnxreader3.GetValue(vnxreader3.GetOrdinal("TITLE")).ToString();
                     szfn3 = vnxreader3.GetValue(vnxreader3.GetOrdinal("LIST_PRICE")).ToString();
+                    if (szfn3 == "") continue;
 
                     theComponentPrices.szComponent = szfn;
                     theComponentPrices.szComponent += "-";

@@ -226,7 +226,7 @@ namespace ZalvaRia
                 }
                 if ((!((string)GetParmValue("Pricing.fComplianceCharge")).Equals("0")) & (!((string)GetParmValue("Pricing.fComplianceCharge")).Equals("")))
                 {
-                    tempComponentPrice.szComponent = "Positioner";
+                    tempComponentPrice.szComponent = "Compliance";
                     tempComponentPrice.nComponentSort = 3;
                     tempComponentPrice.nSubSort = 1;
                     tempComponentPrice.szSubComponent = "(+) Compliance Adder";

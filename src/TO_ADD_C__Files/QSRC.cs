@@ -2246,7 +2246,7 @@ namespace ZalvaRia
 				}
 				else
 				{
-					stObject.szComponent = GetParmValue("User Accessories");
+					stObject.szComponent = "User Accessories";
 					stObject.nComponentSort = 26;
 					stObject.nSubSort = 0;
 					stObject.szSubComponent = "";

@@ -51,6 +51,7 @@ public class PriceTests
         }
     }
 
+    // notes without a price add no row, on any product
     [Fact]
     public void AFactoryNoteWithAListPriceAddsItsRowNetOfTheFactoryNoteDiscount()
     {
@@ -58,6 +59,11 @@ public class PriceTests
         {
             files.Line(1, 2, "Pricing.fFNDiscount", "10");
             files.Line(2, 1, "Pricing.fFNDiscount", "20");
+            files.Line(3, 5);
+            files.Quote("INSERT INTO FACTORY_NOTES (FACTORY_NOTE_ID, REFERENCE, TITLE) VALUES (4, 'FN-0', 'Text note');" +
+                        "INSERT INTO FACTORY_NOTES (FACTORY_NOTE_ID, REFERENCE, TITLE, LIST_PRICE) VALUES (5, 'FN-4', 'Export crate', 12345678);" +
+                        "INSERT INTO FACTORY_NOTES (FACTORY_NOTE_ID, REFERENCE, TITLE, LIST_PRICE) VALUES (6, 'FN-5', 'Crate', 100);" +
+                        "INSERT INTO CO_LINE_FN (FACTORY_NOTE_ID, LINE_NO) VALUES (4, 1), (5, 2), (6, 3);");
             files.Quote("INSERT INTO FACTORY_NOTES (FACTORY_NOTE_ID, REFERENCE, TITLE, LIST_PRICE) VALUES (1, 'FN-2', 'Hydro test', 200);" +
                         "INSERT INTO FACTORY_NOTES (FACTORY_NOTE_ID, REFERENCE, TITLE, LIST_PRICE) VALUES (2, 'FN-1', 'Tag plate', 0);" +
                         "INSERT INTO FACTORY_NOTES (FACTORY_NOTE_ID, REFERENCE, TITLE, LIST_PRICE) VALUES (3, 'FN-3', 'X-ray', 50);" +
@@ -65,7 +71,7 @@ public class PriceTests
                         "INSERT INTO CO_LINE_FN (FACTORY_NOTE_ID, LINE_NO) VALUES (2, 1);" +
                         "INSERT INTO CO_LINE_FN (FACTORY_NOTE_ID, LINE_NO) VALUES (3, 2);");
             QSRC qsrc = files.Open();
-            List<string> aLv = null, aCv = null;
+            List<string> aLv = null, aCv = null, aAccessory = null;
 
             List<string> aBoxes = MessageBoxes.Closed(() =>
             {
@@ -73,11 +79,14 @@ public class PriceTests
                 aLv = Rows(qsrc);
                 qsrc.LoadLine("2");
                 aCv = Rows(qsrc);
+                qsrc.LoadLine("3");
+                aAccessory = Rows(qsrc);
             });
 
             Assert.Empty(aBoxes);
             Assert.Equal(new[] { "16.0|FN-2-Hydro test|||200|10|180" }, aLv);
-            Assert.Equal(new[] { "16.0|FN-3-X-ray|||50|20|40" }, aCv);
+            Assert.Equal(new[] { "16.0|FN-3-X-ray|||50|20|40", "17.1|FN-4-Export crate|||12345678|20|9876542.4" }, aCv);
+            Assert.Equal(new[] { "16.0|FN-5-Crate|||100|0|100" }, aAccessory);
         }
     }
 
@@ -106,7 +115,8 @@ public class PriceTests
     }
 
     // Lv: Protection and Compliance each with their own discount and net, painting before packaging;
-    // Cv: the gauges adder listed once.
+    // Cv: the gauges adder listed once; a regulator's compliance adder under Compliance; the total of the user
+    // accessories named so.
     [Fact]
     public void RowsComeOutOnceEachWithTheirOwnDiscountAndSort()
     {
@@ -121,11 +131,21 @@ public class PriceTests
                              "Pricing.Base.Compliance.fDiscount", "5",
                              "Pricing.Base.Compliance.fFinalPrice", "76",
                              "Pricing.fPaintCharge", "30",
-                             "Pricing.fPackingCharge", "20");
+                             "Pricing.fPackingCharge", "20",
+                             "Pricing.fUserAccyTotalFinalListPrice", "-1",
+                             "Pricing.fUserAccyTotalConsumerNet", "100",
+                             "Pricing.fuserAccyDiscount", "10");
             files.Line(2, 1, "Pricing.fGaugesCharge", "40",
-                             "Pricing.fPositionerMountKitCharge", "60");
+                             "Pricing.fPositionerMountKitCharge", "60",
+                             "Pricing.fUserAccyTotalFinalListPrice", "-1",
+                             "Pricing.fUserAccyTotalConsumerNet", "500");
+            files.Line(3, 10, "Pricing.Base.Compliance.fListPrice", "100",
+                              "Pricing.Base.Compliance.fConsumerNet", "80",
+                              "Pricing.Base.Compliance.fDiscount", "5",
+                              "Pricing.Base.Compliance.fFinalPrice", "76",
+                              "Pricing.fComplianceCharge", "15");
             QSRC qsrc = files.Open();
-            List<string> aLv = null, aCv = null;
+            List<string> aLv = null, aCv = null, aRegulator = null;
 
             List<string> aBoxes = MessageBoxes.Closed(() =>
             {
@@ -133,15 +153,20 @@ public class PriceTests
                 aLv = Rows(qsrc);
                 qsrc.LoadLine("2");
                 aCv = Rows(qsrc);
+                qsrc.LoadLine("3");
+                aRegulator = Rows(qsrc);
             });
 
             Assert.Empty(aBoxes);
             Assert.Equal(new[] { "5.0|Protection||400|320|15|272",
                                  "6.0|Compliance||100|80|5|76",
                                  "9.1|General Adders|(+) Painting Adder|30|||0",
-                                 "9.2|General Adders|(+) Packaging Adder|20|||0" }, aLv);
+                                 "9.2|General Adders|(+) Packaging Adder|20|||0",
+                                 "19.0|User Accessories||CF|100|10|90" }, aLv);
             Assert.Equal(new[] { "7.13|Positioner|(+) Gauges Adder|40|||0",
-                                 "7.15|Positioner|(+)Positioner Mount Kit Charge|60|||0" }, aCv);
+                                 "7.15|Positioner|(+)Positioner Mount Kit Charge|60|||0",
+                                 "26.0|User Accessories||CF|500|0|500" }, aCv);
+            Assert.Equal(new[] { "3.0|Compliance - []||100|80|5|76", "3.1|Compliance|(+) Compliance Adder|15|||0" }, aRegulator);
         }
     }
 

@@ -496,7 +496,7 @@ namespace ZalvaRia
 				}				
 				else
 				{
-					itm.szComponent=this.GetParmValue("User Accessories");
+					itm.szComponent="User Accessories";
 					itm.nComponentSort=19;
 					itm.nSubSort=0;
 					itm.szSubComponent="";

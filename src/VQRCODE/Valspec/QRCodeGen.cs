@@ -455,16 +455,16 @@ namespace ZalvaRia
             else return false;
         
         }
-        private float getNetPrice(string cn, string dis)
+        private double getNetPrice(string cn, string dis)
         {
-            float datum1 = 0;
-            float datum2 = 0;
-            float sti = 0;
+            double datum1 = 0;
+            double datum2 = 0;
+            double sti = 0;
             try
             {
-                datum1 = float.Parse(cn);
-                datum2 = float.Parse(dis);
-                sti = (float)(datum1 - (datum1 * datum2 / 100));
+                datum1 = double.Parse(cn);
+                datum2 = double.Parse(dis);
+                sti = datum1 - (datum1 * datum2 / 100);
             }
             catch (System.Exception e)
             {

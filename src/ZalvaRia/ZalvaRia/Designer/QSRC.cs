@@ -1551,6 +1551,7 @@ namespace ZalvaRia
                         rec.szNet = "0";
                         m_CurrentComponentPrices.Add(rec);
                     }
+                    LoadItemFactoryNotePrices(sitem);
 
                     // Net Adders
 
