@@ -204,7 +204,7 @@ namespace ZalvaRia
         public int getITPTypeID(int ITPID)
         {
             string SqlString = "";
-            string itp_type = "";
+            int itp_type = 0;
             try
             {
                 SqlString = "Select ITP_TYPE_ID from QUOTE_ITP_HEADER where ITP_ID = " + ITPID.ToString();
@@ -213,7 +213,7 @@ namespace ZalvaRia
 
                 OleDbDataReader dr = dbCommand.ExecuteReader();
                 dr.Read();
-                itp_type = dr.GetValue(dr.GetOrdinal("ITP_TYPE_ID")).ToString();
+                itp_type = Convert.ToInt16(dr.GetValue(dr.GetOrdinal("ITP_TYPE_ID")).ToString());
                 if (!dr.IsClosed)
                     dr.Close();
                 dbCommand.Dispose();
@@ -230,7 +230,7 @@ namespace ZalvaRia
                 }
 
             }
-            return Convert.ToInt16(itp_type);
+            return itp_type;
 
         }
 

@@ -68,13 +68,16 @@ namespace ZalvaRia
             sOLEDB += "FROM QPLANS_LNG, FACTORY_QPLANS_L ";
             sOLEDB += "WHERE QPLANS_LNG.LANGUAGE_ID = " + m_LanguageID.ToString();
             sOLEDB += " AND QPLANS_LNG.QUALITY_PLAN_ID = FACTORY_QPLANS_L.QUALITY_PLAN_ID ";
-            sOLEDB += "AND FACTORY_QPLANS_L.FACTORY_ID = " + GetParmValue("Parameters.Pricing.iFactory");
+            sOLEDB += "AND FACTORY_QPLANS_L.FACTORY_ID = ?";
             sOLEDB += " AND FACTORY_QPLANS_L.QUALITY_PLAN_ID = " + qpid.ToString() + ";";
 
             try
             {
                 IDbCommand cmd = m_mnssconn.CreateCommand();
                 cmd.CommandText = sOLEDB;
+                IDbDataParameter factoryParam = cmd.CreateParameter();
+                factoryParam.Value = GetParmValueI("Parameters.Pricing.iFactory");
+                cmd.Parameters.Add(factoryParam);
                 IDataReader dr = cmd.ExecuteReader();
                 while (dr.Read())
                 {
@@ -111,13 +114,16 @@ namespace ZalvaRia
             sOLEDB += "FROM QPLANS_LNG, FACTORY_QPLANS_L ";
             sOLEDB += "WHERE QPLANS_LNG.LANGUAGE_ID = " + m_LanguageID.ToString() ;
             sOLEDB += " AND QPLANS_LNG.QUALITY_PLAN_ID = FACTORY_QPLANS_L.QUALITY_PLAN_ID ";
-            sOLEDB += "AND FACTORY_QPLANS_L.FACTORY_ID = " + GetParmValue("Parameters.Pricing.iFactory");
+            sOLEDB += "AND FACTORY_QPLANS_L.FACTORY_ID = ?";
             sOLEDB += " AND FACTORY_QPLANS_L.QUALITY_PLAN_ID = " + qpid.ToString() + ";";
 
             try
             {
                 IDbCommand cmd = m_mnssconn.CreateCommand();
                 cmd.CommandText = sOLEDB;
+                IDbDataParameter factoryParam = cmd.CreateParameter();
+                factoryParam.Value = GetParmValueI("Parameters.Pricing.iFactory");
+                cmd.Parameters.Add(factoryParam);
                 IDataReader dr = cmd.ExecuteReader();
                 while (dr.Read())
                 {
@@ -244,13 +250,16 @@ namespace ZalvaRia
             sOLEDB += "FROM NOTETYPE_LNG, FACTORY_QPLANS_L ";
             sOLEDB += "WHERE NOTETYPE_LNG.LANGUAGE_ID = " + m_LanguageID.ToString();
             sOLEDB += " AND NOTETYPE_LNG.NOTE_TYPE_ID = FACTORY_QPLANS_L.NOTE_TYPE_ID ";
-            sOLEDB += "AND FACTORY_QPLANS_L.FACTORY_ID = " + GetParmValue("Parameters.Pricing.iFactory");
+            sOLEDB += "AND FACTORY_QPLANS_L.FACTORY_ID = ?";
             sOLEDB += " AND FACTORY_QPLANS_L.QUALITY_PLAN_ID = ";
             sOLEDB += qpid.ToString() + ";";
             try
             {
                 IDbCommand cmd = m_mnssconn.CreateCommand();
                 cmd.CommandText = sOLEDB;
+                IDbDataParameter factoryParam = cmd.CreateParameter();
+                factoryParam.Value = GetParmValueI("Parameters.Pricing.iFactory");
+                cmd.Parameters.Add(factoryParam);
                 IDataReader dr = cmd.ExecuteReader();
                 while (dr.Read())
                 {

@@ -79,11 +79,13 @@ public class ItemNoteTests
                        "INSERT INTO FACTORY_QPLANS_L VALUES (3, 31, 1, 1, 1), (3, 32, 1, 1, 0);");
             files.Line(1, 1, "Parameters.Pricing.iFactory", "3", "Parameters.FactoryData.QualityPlans.General.Cleaning.iCleaning", "31",
                        "Parameters.FactoryData.QualityPlans.General.Packaging.iPackaging", "32");
+            files.Line(2, 3, "Parameters.FactoryData.QualityPlans.General.Cleaning.iCleaning", "31");
             QSRC qsrc = files.Open();
-            List<QSRC.typeNote> aQuote = null, aFactory = null;
+            List<QSRC.typeNote> aQuote = null, aFactory = null, aNoFactory = null;
 
             List<string> aBoxes = MessageBoxes.Closed(() =>
             {
+                qsrc.LoadLine("2"); aNoFactory = qsrc.m_ItemNotes.Cast<QSRC.typeNote>().ToList();
                 qsrc.LoadLine("1"); aQuote = qsrc.m_ItemNotes.Cast<QSRC.typeNote>().ToList();
                 qsrc.m_bFactory = true;
                 qsrc.LoadLine("1"); aFactory = qsrc.m_ItemNotes.Cast<QSRC.typeNote>().ToList();
@@ -92,6 +94,7 @@ public class ItemNoteTests
             Assert.Empty(aBoxes);
             Assert.Equal(new[] { "Oxygen cleaning", "Export crate" }, aQuote.ConvertAll(n => n.szNoteSubject));
             Assert.Equal("32", Assert.Single(aFactory).szNoteReference);
+            Assert.Equal("31", Assert.Single(aNoFactory).szNoteReference);
         }
     }
 

@@ -172,6 +172,10 @@ public class QualityPlanTests
             Assert.Equal(new[] { "Requirement 50", "** Fire test" }, System.Array.ConvertAll(aSpecial, s => s.sRequirment));
             Assert.Equal(new object[] { "Solreria", "H", "PRC-50", "OK-50", true }, new object[] { aSpecial[0].sORG1, aSpecial[0].sORG1WH, aSpecial[0].sProc, aSpecial[0].sAcceptance, aSpecial[0].bDoc });
             Assert.Equal(new[] { "Client", "W" }, new[] { aSpecial[1].sORG2, aSpecial[1].sORG2WH });
+
+            // an ITP that the quote doesn't hold is reported once, and has no type
+            Assert.Equal(new[] { "VReports" }, MessageBoxes.Closed(() => iType = qsrc.getITPTypeID(99)));
+            Assert.Equal(0, iType);
         }
     }
 }
