@@ -22,8 +22,7 @@ namespace ZalvaRia
             StreamWriter swLog = null;
 
             sErrorMsg = DateTime.Now + " -  Module:" + sModule + ",Method: " + sMethod + "," + e.Message.ToString();
-            logFilePath = System.Environment.GetFolderPath(Environment.SpecialFolder.Personal);
-            logFilePath += @"\VReport.log";
+            logFilePath = Path.Combine(System.Environment.GetFolderPath(Environment.SpecialFolder.Personal), "VReport.log");
             swLog = new System.IO.StreamWriter(logFilePath, true);
             //Write Error To Error Log File
             swLog.WriteLine(sErrorMsg);
@@ -47,7 +46,7 @@ namespace ZalvaRia
             StreamWriter swLog = null;
             string sLogMessage = "";
 
-            swLog = new System.IO.StreamWriter(System.Environment.GetFolderPath(Environment.SpecialFolder.Personal) + @"\VReports_SilentMode.log", true);
+            swLog = new System.IO.StreamWriter(Path.Combine(System.Environment.GetFolderPath(Environment.SpecialFolder.Personal), "VReports_SilentMode.log"), true);
             swLog.WriteLine("==============================================================================");
             sLogMessage = "  Print File Name :- " + '"' + sVNXFile.ToString() + '"';
             swLog.WriteLine(sLogMessage);
@@ -82,8 +81,7 @@ namespace ZalvaRia
         {
             string logFilePath = "";
 
-            logFilePath = System.Environment.GetFolderPath(Environment.SpecialFolder.Personal);
-            logFilePath += @"\VReportProcess.log";
+            logFilePath = Path.Combine(System.Environment.GetFolderPath(Environment.SpecialFolder.Personal), "VReportProcess.log");
             StreamWriter swLog = new System.IO.StreamWriter(logFilePath, true);
 
             swLog.WriteLine(sMessage);

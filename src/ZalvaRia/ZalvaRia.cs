@@ -41,7 +41,7 @@ namespace ZalvaRia
             conn = aoConn;
             if (conn.State == System.Data.ConnectionState.Open)
                 conn.Close();
-            qsrc = new QSRC();
+            qsrc = new QSRC(1);
         }
 
         public void Dispose()
@@ -52,7 +52,8 @@ namespace ZalvaRia
 
         public QRCodeGroup GetQRCodes(string szLine)
         {
-            qsrc.LoadFile("",conn);
+            if (!qsrc.LoadFile("",conn))
+                return new QRCodeGroup { errorCode = 1 };
             qsrc.LoadLine(szLine);
             QRCoder.QRCodeGenerator qrGenerator = new QRCoder.QRCodeGenerator();
             QRCodeGroup qrCodes = new QRCodeGroup();

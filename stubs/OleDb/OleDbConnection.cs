@@ -98,10 +98,14 @@ namespace System.Data.OleDb
             throw new NotSupportedException();
         }
 
+        // as System.Data's, a disposed connection forgets its connection string
         protected override void Dispose(bool disposing)
         {
             if (disposing)
+            {
                 Close();
+                m_ConnectionString = "";
+            }
             base.Dispose(disposing);
         }
 

@@ -11,7 +11,7 @@ public class ExceptionHandlerTests
 {
     private static string[] Log(string sName)
     {
-        return File.ReadAllLines(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + @"\" + sName);
+        return File.ReadAllLines(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), sName));
     }
 
     [Fact]

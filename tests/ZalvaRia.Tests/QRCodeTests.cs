@@ -7,28 +7,46 @@ using ZalvaRia;
 
 public class QRCodeTests
 {
+    // the notes with the titles of their quality plans; a second call of the generator as the first
     [Fact]
-    public void GetQRCodesGivesTheTwentyBitmapsAndTheIdentityOfTheQuoteAndLine()
+    public void GetQRCodesGivesTheTwentyBitmapsAndTheIdentityAndNotesOfTheQuoteAndLine()
     {
         using (QuoteFiles files = QuoteFiles.WithQuote())
         {
             files.Quote("UPDATE CO SET CONTRACT_NO_REV = 'B', CUST_PO_REV = '3', CHAR2 = 'Gulf Refining', CHAR3 = 'Baytown';");
-            files.Line(1, 1, "Parameters.ItemData.sItem", "10", "Parameters.ItemData.sValveTag", "FV-101");
+            files.Line(1, 1, "Parameters.ItemData.sItem", "10", "Parameters.ItemData.sValveTag", "FV-101",
+                       "Parameters.Pricing.iFactory", "3", "Parameters.FactoryData.QualityPlans.General.Cleaning.iCleaning", "31");
+            files.Mnss("INSERT INTO QPLANS_LNG VALUES (31, 1, 'Oxygen cleaning', 'Clean for O2', 'FP-31', '', 'Q31');" +
+                       "INSERT INTO FACTORY_QPLANS_L VALUES (3, 31, 1, 1, 0);");
             string sIdentity = "{ID\r\n  [QN:Q-1001]\r\n  [CUST:Acme Oil]\r\n  [RFQN:RFQ-7]\r\n  [RFQR:B]\r\n  [PON:PO-55]\r\n  [POR:3]\r\n" +
                                "  [PRJ:Refinery]\r\n  [EUSR:Gulf Refining]\r\n  [EUL:Baytown]\r\n  [ITEM:10]\r\n  [TAG:FV-101]\r\n" +
                                "  [VER:5.2]\r\n  [GULI:G-1]\r\n}";
-            QRCodeGen.QRCodeGroup codes = new QRCodeGen.QRCodeGroup();
+            QRCodeGen.QRCodeGroup[] aCodes = null;
 
-            List<string> aBoxes = MessageBoxes.Closed(() => codes = GetQRCodes(files, "1"));
+            List<string> aBoxes = MessageBoxes.Closed(() => aCodes = GetQRCodes(files, "1", "1"));
 
             Assert.Empty(aBoxes);
-            Assert.Equal(0, codes.errorCode);
-            Assert.All(Bitmaps(codes), Assert.NotNull);
-            Bitmap expected = new QRCoder.QRCode(new QRCoder.QRCodeGenerator().CreateQrCode(sIdentity, QRCoder.QRCodeGenerator.ECCLevel.M, false)).GetGraphic(20);
-            Assert.Equal(expected.Size, codes.bmpIdentity.Size);
-            for (int x = 0; x < expected.Width; x++)
-                for (int y = 0; y < expected.Height; y++)
-                    Assert.Equal(expected.GetPixel(x, y), codes.bmpIdentity.GetPixel(x, y));
+            foreach (QRCodeGen.QRCodeGroup codes in aCodes)
+            {
+                Assert.Equal(0, codes.errorCode);
+                Assert.All(Bitmaps(codes), Assert.NotNull);
+                AssertQRCode(sIdentity, codes.bmpIdentity);
+            }
+            AssertQRCode("{NOTE\r\n31:Oxygen cleaning - Clean for O2\n\nFP-31\r\n}", aCodes[0].bmpNotes);
+        }
+    }
+
+    [Fact]
+    public void AQuoteWithoutAMasterRecordGivesErrorCode1AndNoBitmaps()
+    {
+        using (QuoteFiles files = new QuoteFiles())
+        {
+            QRCodeGen.QRCodeGroup[] aCodes = null;
+
+            Assert.Equal(new[] { "VReports" }, MessageBoxes.Closed(() => aCodes = GetQRCodes(files, "1")));
+
+            Assert.Equal(1, aCodes[0].errorCode);
+            Assert.All(Bitmaps(aCodes[0]), Assert.Null);
         }
     }
 
@@ -39,7 +57,7 @@ public class QRCodeTests
         {
             files.Line(1, 1, "Parameters.ItemData.sValveTag", new string('T', 3000));
 
-            QRCodeGen.QRCodeGroup codes = GetQRCodes(files, "1");
+            QRCodeGen.QRCodeGroup codes = GetQRCodes(files, "1")[0];
 
             Assert.Equal(1, codes.errorCode);
             Assert.Null(codes.bmpIdentity);
@@ -47,11 +65,21 @@ public class QRCodeTests
         }
     }
 
-    private static QRCodeGen.QRCodeGroup GetQRCodes(QuoteFiles files, string szLine)
+    // the codes of each line, in turn from one generator
+    private static QRCodeGen.QRCodeGroup[] GetQRCodes(QuoteFiles files, params string[] aLines)
     {
         using (ZalvaRiaLib::System.Data.OleDb.OleDbConnection conn = new ZalvaRiaLib::System.Data.OleDb.OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0; Data Source=" + files.QuotePath))
         using (QRCodeGen gen = new QRCodeGen(conn))
-            return gen.GetQRCodes(szLine);
+            return System.Array.ConvertAll(aLines, gen.GetQRCodes);
+    }
+
+    private static void AssertQRCode(string sText, Bitmap actual)
+    {
+        Bitmap expected = new QRCoder.QRCode(new QRCoder.QRCodeGenerator().CreateQrCode(sText, QRCoder.QRCodeGenerator.ECCLevel.M, false)).GetGraphic(20);
+        Assert.Equal(expected.Size, actual.Size);
+        for (int x = 0; x < expected.Width; x++)
+            for (int y = 0; y < expected.Height; y++)
+                Assert.Equal(expected.GetPixel(x, y), actual.GetPixel(x, y));
     }
 
     private static List<Bitmap> Bitmaps(QRCodeGen.QRCodeGroup codes)

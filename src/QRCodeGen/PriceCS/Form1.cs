@@ -157,7 +157,7 @@ namespace ZalvaRia
             }
             else
             {
-                if (m_vnxconn != null) m_vnxconn.Dispose();
+                if (m_vnxconn != null && m_vnxconn != dbConn) m_vnxconn.Dispose();
                 m_vnxconn = (OleDbConnection)dbConn;
             }
             try
