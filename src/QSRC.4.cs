@@ -13,14 +13,8 @@ namespace ZalvaRia {
         #region Get Factory Note On line
         public string GetFNNoteRefs() {
             string fn = "";
-            string TBRfn = "";
             string sql = "";
             try {
-                if (TBRfn.Length > 0) {
-                    fn += " ● ";
-                    fn += TBRfn;
-                }
-                sql = "";
                 sql = "Select CO_LINE_FN.REFERENCE, FACTORY_NOTES.TITLE From CO_LINE_FN, FACTORY_NOTES ";
                 sql += "Where CO_LINE_FN.LINE_NO = ?";
                 sql += " And CO_LINE_FN.FACTORY_NOTE_ID = FACTORY_NOTES.FACTORY_NOTE_ID";

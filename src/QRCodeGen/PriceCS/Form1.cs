@@ -7,9 +7,6 @@ using System.Data.OleDb;
 using Microsoft.Win32;
 using System.IO;
 
-using System.Data.Odbc;
-using QRCoder;
-
 namespace ZalvaRia
 {
     public partial class QSRC : System.ComponentModel.Component
@@ -358,20 +355,19 @@ namespace ZalvaRia
 
                 foreach (DictionaryEntry de in m_PaintNoteMap)
                 {
-                    string key = de.Key.ToString();
                     ptNoteInfo = (typePaintNote)de.Value;
                     noteInfo.szNoteType = "A - Paint Procedures";
                     noteInfo.szNoteReference = ptNoteInfo.szNoteRef;
                     noteInfo.szNoteCategory = "Paint Procedure";
                     noteInfo.szNoteSubject = "";
                     noteInfo.szNoteText = "Procedure : ";
-                    noteInfo.szNoteText = noteInfo.szNoteText + (string)ptNoteInfo.szProcedure;
+                    noteInfo.szNoteText = noteInfo.szNoteText + ptNoteInfo.szProcedure;
                     noteInfo.szNoteText = noteInfo.szNoteText + "\n";
                     noteInfo.szNoteText = noteInfo.szNoteText + "Paint Prep: ";
-                    noteInfo.szNoteText = noteInfo.szNoteText + (string)ptNoteInfo.szPrep;
+                    noteInfo.szNoteText = noteInfo.szNoteText + ptNoteInfo.szPrep;
                     noteInfo.szNoteText = noteInfo.szNoteText + "\n";
                     noteInfo.szNoteText = noteInfo.szNoteText + "Paint     : ";
-                    noteInfo.szNoteText = noteInfo.szNoteText + (string)ptNoteInfo.szPaint;
+                    noteInfo.szNoteText = noteInfo.szNoteText + ptNoteInfo.szPaint;
                     noteInfo.szNoteText = noteInfo.szNoteText + "\n\n";
                     noteInfo.szNoteText = noteInfo.szNoteText + GetQPDesc(ptNoteInfo.lQPlanID);
                     noteInfo.szNoteText = noteInfo.szNoteText + "\n\n";
@@ -473,7 +469,7 @@ namespace ZalvaRia
             typePaintNote ptInfo = new typePaintNote();
             OleDbCommand cmd;
             OleDbDataReader reader;
-            long lTag,lORD_LN,lQualPln;
+            long lTag;
             string szValue, szProc, szPrep, szPaint;
 
             try
@@ -486,8 +482,6 @@ namespace ZalvaRia
                 cmd = new OleDbCommand(szSqlcmd, m_vnxconn);
                 cmd.Parameters.AddWithValue("@line", Convert.ToInt32(szline));
                 reader = cmd.ExecuteReader();
-                lORD_LN = 0;
-                lQualPln = 0;
                 szValue = "";
                 szProc = "";
                 szPrep = "";
@@ -509,7 +503,6 @@ namespace ZalvaRia
                                 ptInfo.szProcedure = szValue;
                                 break;
                             case 965219:
-                                ptInfo.szNoteRef += "-";
                                 ptInfo.lPrepID = Convert.ToInt64(szValue);
                                 szPrep = szValue;
                                 break;

@@ -3,11 +3,9 @@ using System.Windows;
 using System.Data;
 using System.ComponentModel;
 using System.Security.Cryptography;
-using Microsoft.Win32;
 using System.Data.Common;
 using System.Data.OleDb;
 using QRCoder;
-using System.Security.Permissions;
 
 namespace ZalvaRia
 {
@@ -881,23 +879,6 @@ namespace ZalvaRia
             }
             
             return true;
-        }
-
-        private void getValspeQEdition(ref string sEdition, ref string sDrawing)
-        {
-            try
-            {
-                RegistryPermission writePermission = new RegistryPermission(RegistryPermissionAccess.Read, @"HKEY_LOCAL_MACHINE\Software\DORVOZO\ValspeQ");
-                RegistryKey hive = Registry.LocalMachine;
-                RegistryKey myKey = hive.OpenSubKey(@"Software\DORVOZO\ValspeQ", false);
-                sEdition = myKey.GetValue("EDITION").ToString();
-                sDrawing = myKey.GetValue("DRAWING").ToString();
-                myKey.Close();
-                hive.Close();
-            }
-            catch (System.Exception)
-            {
-            }
         }
 
         public string ReturnQuoteNotesForItem(string GULI, int GULI_REV)
