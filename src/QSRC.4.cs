@@ -156,32 +156,32 @@ namespace ZalvaRia {
 
         private string GetTranslatedParm(string sParm, ref typeLangControl lc) {
             string szReturnValue = "";
-            string szParmValue = "";
+            string szSqlcmd = "";
             try {
                 if (GetParmValue(lc.EncodedParm) == "")
                     szReturnValue = "";
                 else {
                     if (!BoolParmValue(sParm)) {
-                        szParmValue = "SELECT ";
+                        szSqlcmd = "SELECT ";
                         if (!BoolGenericParmValue(sParm))
-                            szParmValue += lc.DecodedField;
+                            szSqlcmd += lc.DecodedField;
                         else {
                             if (lc.IsGeneric)
-                                szParmValue += "GENERIC_MATERIAL";
+                                szSqlcmd += "GENERIC_MATERIAL";
                             else
-                                szParmValue += lc.DecodedField;
+                                szSqlcmd += lc.DecodedField;
                         }
-                        szParmValue += " from ";
-                        szParmValue += lc.EncodedTable;
-                        szParmValue += " WHERE ";
-                        szParmValue += lc.EncodedField;
-                        szParmValue += " = ?";
-                        szParmValue += " and LANGUAGE_ID = ";
-                        szParmValue += m_LanguageID.ToString();
-                        szParmValue += ";";
+                        szSqlcmd += " from ";
+                        szSqlcmd += lc.EncodedTable;
+                        szSqlcmd += " WHERE ";
+                        szSqlcmd += lc.EncodedField;
+                        szSqlcmd += " = ?";
+                        szSqlcmd += " and LANGUAGE_ID = ";
+                        szSqlcmd += m_LanguageID.ToString();
+                        szSqlcmd += ";";
 
                         System.Data.Common.DbCommand cmd = m_mnssconn.CreateCommand();
-                        cmd.CommandText = szParmValue;
+                        cmd.CommandText = szSqlcmd;
                         System.Data.Common.DbParameter prm = cmd.CreateParameter();
                         prm.Value = GetParmValue(lc.EncodedParm);
                         cmd.Parameters.Add(prm);
@@ -200,25 +200,25 @@ namespace ZalvaRia {
                     else {
                         if (!BoolParmValue(sParm)) {
 
-                            szParmValue = "SELECT ";
+                            szSqlcmd = "SELECT ";
                             if (!BoolGenericParmValue(sParm))
-                                szParmValue += lc.DecodedField;
+                                szSqlcmd += lc.DecodedField;
                             else {
                                 if (lc.IsGeneric)
-                                    szParmValue += "GENERIC_MATERIAL";
+                                    szSqlcmd += "GENERIC_MATERIAL";
                                 else
-                                    szParmValue += lc.DecodedField;
+                                    szSqlcmd += lc.DecodedField;
                             }
-                            szParmValue += " from ";
-                            szParmValue += lc.EncodedTable;
-                            szParmValue += " WHERE ";
-                            szParmValue += lc.EncodedField;
-                            szParmValue += " = ?";
-                            szParmValue += " and LANGUAGE_ID = 1";
-                            szParmValue += ";";
+                            szSqlcmd += " from ";
+                            szSqlcmd += lc.EncodedTable;
+                            szSqlcmd += " WHERE ";
+                            szSqlcmd += lc.EncodedField;
+                            szSqlcmd += " = ?";
+                            szSqlcmd += " and LANGUAGE_ID = 1";
+                            szSqlcmd += ";";
 
                             System.Data.Common.DbCommand cmd = m_mnssconn.CreateCommand();
-                            cmd.CommandText = szParmValue;
+                            cmd.CommandText = szSqlcmd;
                             System.Data.Common.DbParameter prm = cmd.CreateParameter();
                             prm.Value = GetParmValue(lc.EncodedParm);
                             cmd.Parameters.Add(prm);
@@ -248,12 +248,12 @@ namespace ZalvaRia {
 
         public bool BoolParmValue(string sParam) {
             string szTemp = "";
-            string szDisplayParmValue = "";
+            string szSqlcmd = "";
             try {
-                szDisplayParmValue = "SELECT CUSTOMBOOLPARMNAME FROM PARM_LANGUAGE_L WHERE PARMNAME = ?";
+                szSqlcmd = "SELECT CUSTOMBOOLPARMNAME FROM PARM_LANGUAGE_L WHERE PARMNAME = ?";
 
                 System.Data.Common.DbCommand cmd = m_mnssconn.CreateCommand();
-                cmd.CommandText = szDisplayParmValue;
+                cmd.CommandText = szSqlcmd;
                 System.Data.Common.DbParameter prm = cmd.CreateParameter();
                 prm.Value = sParam ?? "";
                 cmd.Parameters.Add(prm);
@@ -287,12 +287,12 @@ namespace ZalvaRia {
 
         public bool BoolGenericParmValue(string sParam) {
             string szTemp = "";
-            string szDisplayParmValue = "";
+            string szSqlcmd = "";
             try {
-                szDisplayParmValue = "SELECT GENERICBOOLPARMNAME FROM PARM_LANGUAGE_L WHERE PARMNAME = ?";
+                szSqlcmd = "SELECT GENERICBOOLPARMNAME FROM PARM_LANGUAGE_L WHERE PARMNAME = ?";
 
                 System.Data.Common.DbCommand cmd = m_mnssconn.CreateCommand();
-                cmd.CommandText = szDisplayParmValue;
+                cmd.CommandText = szSqlcmd;
                 System.Data.Common.DbParameter prm = cmd.CreateParameter();
                 prm.Value = sParam ?? "";
                 cmd.Parameters.Add(prm);
