@@ -203,19 +203,19 @@ namespace ZalvaRia
                     m_CurrentComponentPrices.Add(tempComponentPrice);
                 }
 
-                if ((!((string)GetParmValue("Pricing.Base.Compliance.fListPrice")).Equals("0")) & (!((string)GetParmValue("Pricing.Base.Compliance.fListPrice")).Equals("")))
+                if (GetParmValue("Pricing.Base.Compliance.fListPrice") != "0" && GetParmValue("Pricing.Base.Compliance.fListPrice") != "")
                 {
                     tempComponentPrice.szComponent = "Compliance";
                     tempComponentPrice.szComponent = tempComponentPrice.szComponent + " - [";
-                    tempComponentPrice.szComponent = tempComponentPrice.szComponent + (string)GetPositionerModel();
+                    tempComponentPrice.szComponent = tempComponentPrice.szComponent + GetPositionerModel();
                     tempComponentPrice.szComponent = tempComponentPrice.szComponent + "]";
                     tempComponentPrice.nComponentSort = 3;
                     tempComponentPrice.nSubSort = 0;
                     tempComponentPrice.szSubComponent = "";
-                    if (((string)GetParmValue("Pricing.Base.Compliance.fListPrice")).Equals("-1"))
+                    if (GetParmValue("Pricing.Base.Compliance.fListPrice") == "-1")
                         tempComponentPrice.szListPrice = "CF";
                     else
-                        tempComponentPrice.szListPrice = (string)GetParmValue("Pricing.Base.Compliance.fListPrice");
+                        tempComponentPrice.szListPrice = GetParmValue("Pricing.Base.Compliance.fListPrice");
 
                     tempComponentPrice.szSubComponentCharge = "";
                     tempComponentPrice.szCNPrice = GetParmValuef("Pricing.Base.Compliance.fConsumerNet").ToString();
@@ -224,32 +224,32 @@ namespace ZalvaRia
                     tempComponentPrice.szCNMultiplier = this.GetParmValuef("Parameters.Pricing.Base.fComplianceMultiplier").ToString();
                     m_CurrentComponentPrices.Add(tempComponentPrice);
                 }
-                if ((!((string)GetParmValue("Pricing.fComplianceCharge")).Equals("0")) & (!((string)GetParmValue("Pricing.fComplianceCharge")).Equals("")))
+                if (GetParmValue("Pricing.fComplianceCharge") != "0" && GetParmValue("Pricing.fComplianceCharge") != "")
                 {
                     tempComponentPrice.szComponent = "Compliance";
                     tempComponentPrice.nComponentSort = 3;
                     tempComponentPrice.nSubSort = 1;
                     tempComponentPrice.szSubComponent = "(+) Compliance Adder";
-                    if (((string)GetParmValue("Pricing.fComplianceCharge")).Equals("-1"))
+                    if (GetParmValue("Pricing.fComplianceCharge") == "-1")
                         tempComponentPrice.szSubComponentCharge = "CF";
                     else
-                        tempComponentPrice.szSubComponentCharge = (string)GetParmValue("Pricing.fComplianceCharge");
+                        tempComponentPrice.szSubComponentCharge = GetParmValue("Pricing.fComplianceCharge");
                     tempComponentPrice.szCNPrice = "";
                     tempComponentPrice.szDiscount = "";
                     tempComponentPrice.szNet = "0";
                     m_CurrentComponentPrices.Add(tempComponentPrice);
                 }
 
-                if ((!(Convert.ToString(GetParmValue("Parameters.Pricing.Base.QualityPlans.fQPTotalFinalPrice")).Equals("0"))) & (!(Convert.ToString(GetParmValue("Parameters.Pricing.Base.QualityPlans.fQPTotalFinalPrice")).Equals(""))))
+                if (GetParmValue("Parameters.Pricing.Base.QualityPlans.fQPTotalFinalPrice") != "0" && GetParmValue("Parameters.Pricing.Base.QualityPlans.fQPTotalFinalPrice") != "")
                 {
                     tempComponentPrice.szComponent = "ITP";
                     tempComponentPrice.nComponentSort = 4;
                     tempComponentPrice.nSubSort = 0;
                     tempComponentPrice.szSubComponent = "";
-                    if (((string)GetParmValue("Parameters.Pricing.Base.QualityPlans.fQPTotalListPrice")).Equals("-1"))
+                    if (GetParmValue("Parameters.Pricing.Base.QualityPlans.fQPTotalListPrice") == "-1")
                         tempComponentPrice.szListPrice = "CF";
                     else
-                        tempComponentPrice.szListPrice = (string)GetParmValue("Parameters.Pricing.Base.QualityPlans.fQPTotalListPrice");
+                        tempComponentPrice.szListPrice = GetParmValue("Parameters.Pricing.Base.QualityPlans.fQPTotalListPrice");
 
                     tempComponentPrice.szSubComponentCharge = "";
                     tempComponentPrice.szCNPrice = GetParmValuef("Parameters.Pricing.Base.QualityPlans.fQPTotalConsumerNet").ToString();
@@ -258,32 +258,32 @@ namespace ZalvaRia
                     tempComponentPrice.szCNMultiplier = this.GetParmValuef("Parameters.Pricing.Base.fITPMultiplier").ToString();
                     m_CurrentComponentPrices.Add(tempComponentPrice);
                 }
-                if ((!((string)GetParmValue("Pricing.fITPCharge")).Equals("0")) & (!((string)GetParmValue("Pricing.fITPCharge")).Equals("")))
+                if (GetParmValue("Pricing.fITPCharge") != "0" && GetParmValue("Pricing.fITPCharge") != "")
                 {
                     tempComponentPrice.szComponent = "ITP";
                     tempComponentPrice.nComponentSort = 4;
                     tempComponentPrice.nSubSort = 1;
                     tempComponentPrice.szSubComponent = "(+) ITP Adder";
-                    if (((string)GetParmValue("Pricing.fITPCharge")).Equals("-1"))
+                    if (GetParmValue("Pricing.fITPCharge") == "-1")
                         tempComponentPrice.szSubComponentCharge = "CF";
                     else
-                        tempComponentPrice.szSubComponentCharge = (string)GetParmValue("Pricing.fITPCharge");
+                        tempComponentPrice.szSubComponentCharge = GetParmValue("Pricing.fITPCharge");
                     tempComponentPrice.szCNPrice = "";
                     tempComponentPrice.szDiscount = "";
                     tempComponentPrice.szNet = "0";
                     m_CurrentComponentPrices.Add(tempComponentPrice);
                 }
 
-                if ((!((string)GetParmValue("Pricing.Base.General.fListPrice")).Equals("0")) & (!((string)GetParmValue("Pricing.Base.General.fListPrice")).Equals("")))
+                if (GetParmValue("Pricing.Base.General.fListPrice") != "0" && GetParmValue("Pricing.Base.General.fListPrice") != "")
                 {
                     tempComponentPrice.szComponent = "General Adders";
                     tempComponentPrice.nComponentSort = 5;
                     tempComponentPrice.nSubSort = 0;
                     tempComponentPrice.szSubComponent = "";
-                    if (((string)GetParmValue("Pricing.Base.General.fListPrice")).Equals("-1"))
+                    if (GetParmValue("Pricing.Base.General.fListPrice") == "-1")
                         tempComponentPrice.szListPrice = "CF";
                     else
-                        tempComponentPrice.szListPrice = (string)GetParmValue("Pricing.Base.General.fListPrice");
+                        tempComponentPrice.szListPrice = GetParmValue("Pricing.Base.General.fListPrice");
 
                     tempComponentPrice.szSubComponentCharge = "";
                     tempComponentPrice.szCNPrice = GetParmValuef("Pricing.Base.General.fConsumerNet").ToString();
@@ -292,31 +292,31 @@ namespace ZalvaRia
                     tempComponentPrice.szCNMultiplier = this.GetParmValuef("Parameters.Pricing.Base.fGeneralAdderMultiplier").ToString();
                     m_CurrentComponentPrices.Add(tempComponentPrice);
                 }
-                if ((!((string)GetParmValue("Pricing.fPaintCharge")).Equals("0")) & (!((string)GetParmValue("Pricing.fPaintCharge")).Equals("")))
+                if (GetParmValue("Pricing.fPaintCharge") != "0" && GetParmValue("Pricing.fPaintCharge") != "")
                 {
                     tempComponentPrice.szComponent = "General Adders";
                     tempComponentPrice.nComponentSort = 5;
                     tempComponentPrice.nSubSort = 1;
                     tempComponentPrice.szSubComponent = "(+) Painting Adder";
-                    if (((string)GetParmValue("Pricing.fPaintCharge")).Equals("-1"))
+                    if (GetParmValue("Pricing.fPaintCharge") == "-1")
                         tempComponentPrice.szSubComponentCharge = "CF";
                     else
-                        tempComponentPrice.szSubComponentCharge = (string)GetParmValue("Pricing.fPaintCharge");
+                        tempComponentPrice.szSubComponentCharge = GetParmValue("Pricing.fPaintCharge");
                     tempComponentPrice.szCNPrice = "";
                     tempComponentPrice.szDiscount = "";
                     tempComponentPrice.szNet = "0";
                     m_CurrentComponentPrices.Add(tempComponentPrice);
                 }
-                if ((!((string)GetParmValue("Pricing.fPackingCharge")).Equals("0")) & (!((string)GetParmValue("Pricing.fPackingCharge")).Equals("")))
+                if (GetParmValue("Pricing.fPackingCharge") != "0" && GetParmValue("Pricing.fPackingCharge") != "")
                 {
                     tempComponentPrice.szComponent = "General Adders";
                     tempComponentPrice.nComponentSort = 5;
                     tempComponentPrice.nSubSort = 2;
                     tempComponentPrice.szSubComponent = "(+) Packaging Adder";
-                    if (((string)GetParmValue("Pricing.fPackingCharge")).Equals("-1"))
+                    if (GetParmValue("Pricing.fPackingCharge") == "-1")
                         tempComponentPrice.szSubComponentCharge = "CF";
                     else
-                        tempComponentPrice.szSubComponentCharge = (string)GetParmValue("Pricing.fPackingCharge");
+                        tempComponentPrice.szSubComponentCharge = GetParmValue("Pricing.fPackingCharge");
                     tempComponentPrice.szCNPrice = "";
                     tempComponentPrice.szDiscount = "";
                     tempComponentPrice.szNet = "0";
@@ -326,9 +326,9 @@ namespace ZalvaRia
 
                 tempComponentPrice.nSort = 4;
                 tempComponentPrice.szCateogory = "Net Adders";
-                if ((!((string)GetParmValue("Parameters.Pricing.Base.Adders.fAdder1ConsumerNet")).Equals("0")) & (!((string)GetParmValue("Parameters.Pricing.Base.Adders.fAdder1ConsumerNet")).Equals("")))
+                if (GetParmValue("Parameters.Pricing.Base.Adders.fAdder1ConsumerNet") != "0" && GetParmValue("Parameters.Pricing.Base.Adders.fAdder1ConsumerNet") != "")
                 {
-                    tempComponentPrice.szComponent = (string)GetParmValue("Parameters.Pricing.Base.Adders.sAdder1");
+                    tempComponentPrice.szComponent = GetParmValue("Parameters.Pricing.Base.Adders.sAdder1");
                     tempComponentPrice.nComponentSort = 24;
                     tempComponentPrice.nSubSort = 0;
                     tempComponentPrice.szSubComponent = "";
@@ -339,9 +339,9 @@ namespace ZalvaRia
                     tempComponentPrice.szNet = GetParmValuef("Pricing.fAdder1FinalPrice").ToString();
                     m_CurrentComponentPrices.Add(tempComponentPrice);
                 }
-                if ((!((string)GetParmValue("Parameters.Pricing.Base.Adders.fAdder2ConsumerNet")).Equals("0")) & (!((string)GetParmValue("Parameters.Pricing.Base.Adders.fAdder2ConsumerNet")).Equals("")))
+                if (GetParmValue("Parameters.Pricing.Base.Adders.fAdder2ConsumerNet") != "0" && GetParmValue("Parameters.Pricing.Base.Adders.fAdder2ConsumerNet") != "")
                 {
-                    tempComponentPrice.szComponent = (string)GetParmValue("Parameters.Pricing.Base.Adders.sAdder2");
+                    tempComponentPrice.szComponent = GetParmValue("Parameters.Pricing.Base.Adders.sAdder2");
                     tempComponentPrice.nComponentSort = 25;
                     tempComponentPrice.nSubSort = 0;
                     tempComponentPrice.szSubComponent = "";
@@ -352,9 +352,9 @@ namespace ZalvaRia
                     tempComponentPrice.szNet = GetParmValuef("Pricing.fAdder2FinalPrice").ToString();
                     m_CurrentComponentPrices.Add(tempComponentPrice);
                 }
-                if ((!((string)GetParmValue("Parameters.Pricing.Base.Adders.fAdder3ConsumerNet")).Equals("0")) & (!((string)GetParmValue("Parameters.Pricing.Base.Adders.fAdder3ConsumerNet")).Equals("")))
+                if (GetParmValue("Parameters.Pricing.Base.Adders.fAdder3ConsumerNet") != "0" && GetParmValue("Parameters.Pricing.Base.Adders.fAdder3ConsumerNet") != "")
                 {
-                    tempComponentPrice.szComponent = (string)GetParmValue("Parameters.Pricing.Base.Adders.sAdder3");
+                    tempComponentPrice.szComponent = GetParmValue("Parameters.Pricing.Base.Adders.sAdder3");
                     tempComponentPrice.nComponentSort = 26;
                     tempComponentPrice.nSubSort = 0;
                     tempComponentPrice.szSubComponent = "";
@@ -365,9 +365,9 @@ namespace ZalvaRia
                     tempComponentPrice.szNet = GetParmValuef("Pricing.fAdder3FinalPrice").ToString();
                     m_CurrentComponentPrices.Add(tempComponentPrice);
                 }
-                if ((!((string)GetParmValue("Parameters.Pricing.Base.Adders.fAdder4ConsumerNet")).Equals("0")) & (!((string)GetParmValue("Parameters.Pricing.Base.Adders.fAdder4ConsumerNet")).Equals("")))
+                if (GetParmValue("Parameters.Pricing.Base.Adders.fAdder4ConsumerNet") != "0" && GetParmValue("Parameters.Pricing.Base.Adders.fAdder4ConsumerNet") != "")
                 {
-                    tempComponentPrice.szComponent = (string)GetParmValue("Parameters.Pricing.Base.Adders.sAdder4");
+                    tempComponentPrice.szComponent = GetParmValue("Parameters.Pricing.Base.Adders.sAdder4");
                     tempComponentPrice.nComponentSort = 27;
                     tempComponentPrice.nSubSort = 0;
                     tempComponentPrice.szSubComponent = "";
@@ -378,9 +378,9 @@ namespace ZalvaRia
                     tempComponentPrice.szNet = GetParmValuef("Pricing.fAdder4FinalPrice").ToString();
                     m_CurrentComponentPrices.Add(tempComponentPrice);
                 }
-                if ((!((string)GetParmValue("Parameters.Pricing.Base.Adders.fAdder5ConsumerNet")).Equals("0")) & (!((string)GetParmValue("Parameters.Pricing.Base.Adders.fAdder5ConsumerNet")).Equals("")))
+                if (GetParmValue("Parameters.Pricing.Base.Adders.fAdder5ConsumerNet") != "0" && GetParmValue("Parameters.Pricing.Base.Adders.fAdder5ConsumerNet") != "")
                 {
-                    tempComponentPrice.szComponent = (string)GetParmValue("Parameters.Pricing.Base.Adders.sAdder5");
+                    tempComponentPrice.szComponent = GetParmValue("Parameters.Pricing.Base.Adders.sAdder5");
                     tempComponentPrice.nComponentSort = 28;
                     tempComponentPrice.nSubSort = 0;
                     tempComponentPrice.szSubComponent = "";

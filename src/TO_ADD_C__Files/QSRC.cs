@@ -2159,7 +2159,7 @@ namespace ZalvaRia
                     m_CurrentComponentPrices.Add(stObject);
                 }
 
-				LoadItemFactoryNotePricesExcel(szline, m_CurrentComponentPrices);
+				LoadItemFactoryNotePrices(szline);
 
 				stObject.nSort = 3;
 				stObject.szCateogory = "User Accessories";
