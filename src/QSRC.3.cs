@@ -11,7 +11,7 @@ namespace ZalvaRia
 	{
 		private void LoadItemFactoryNotePrices(string szline)
 		{
-			string iSubComponent;
+			string szSqlcmd;
 			typeComponentPrice theComponentPrices = new typeComponentPrice();
 			try
 			{
@@ -20,54 +20,54 @@ namespace ZalvaRia
 				theComponentPrices.szComponent = "Factory Notes Detail";
 				theComponentPrices.nComponentSort = 16;
 
-				iSubComponent = "Select FACTORY_NOTES.REFERENCE, FACTORY_NOTES.TITLE, FACTORY_NOTES.DESCRIPTION, FACTORY_NOTES.LIST_PRICE ";
-                iSubComponent = iSubComponent + "From FACTORY_NOTES, CO_LINE_FN ";
-				iSubComponent = iSubComponent + "WHERE FACTORY_NOTES.FACTORY_NOTE_ID = CO_LINE_FN.FACTORY_NOTE_ID ";
-				iSubComponent = iSubComponent + "AND CO_LINE_FN.LINE_NO = ";
-                iSubComponent = iSubComponent + "?";
-				iSubComponent = iSubComponent + " ORDER BY FACTORY_NOTES.REFERENCE;";
+				szSqlcmd = "Select FACTORY_NOTES.REFERENCE, FACTORY_NOTES.TITLE, FACTORY_NOTES.DESCRIPTION, FACTORY_NOTES.LIST_PRICE ";
+                szSqlcmd = szSqlcmd + "From FACTORY_NOTES, CO_LINE_FN ";
+				szSqlcmd = szSqlcmd + "WHERE FACTORY_NOTES.FACTORY_NOTE_ID = CO_LINE_FN.FACTORY_NOTE_ID ";
+				szSqlcmd = szSqlcmd + "AND CO_LINE_FN.LINE_NO = ";
+                szSqlcmd = szSqlcmd + "?";
+				szSqlcmd = szSqlcmd + " ORDER BY FACTORY_NOTES.REFERENCE;";
 
-				OleDbCommand vnxcommand3 = new OleDbCommand(iSubComponent, this.m_vnxconn);
+				OleDbCommand vnxcommand = new OleDbCommand(szSqlcmd, this.m_vnxconn);
 				object lineParam = szline;
 				int iLineNo;
 				if (Int32.TryParse(szline, out iLineNo))
 					lineParam = iLineNo;
-				vnxcommand3.Parameters.AddWithValue("?", lineParam ?? (object)DBNull.Value);
-				OleDbDataReader vnxreader3 = vnxcommand3.ExecuteReader();
+				vnxcommand.Parameters.AddWithValue("?", lineParam ?? (object)DBNull.Value);
+				OleDbDataReader vnxreader = vnxcommand.ExecuteReader();
 				theComponentPrices.nSubSort = 0;
 
-				string szfn= "";
-                string szfn2 = "";
-                string szfn3 = "";
+				string szReference= "";
+                string szTitle = "";
+                string szListPrice = "";
 
-				while(vnxreader3.Read())
+				while(vnxreader.Read())
 				{
-					szfn = vnxreader3.GetValue(vnxreader3.GetOrdinal("REFERENCE")).ToString();
-					szfn2 = vnxreader3.GetValue(vnxreader3.GetOrdinal("TITLE")).ToString();
-					szfn3 = vnxreader3.GetValue(vnxreader3.GetOrdinal("LIST_PRICE")).ToString();
-					if (szfn3 == "") continue;
+					szReference = vnxreader.GetValue(vnxreader.GetOrdinal("REFERENCE")).ToString();
+					szTitle = vnxreader.GetValue(vnxreader.GetOrdinal("TITLE")).ToString();
+					szListPrice = vnxreader.GetValue(vnxreader.GetOrdinal("LIST_PRICE")).ToString();
+					if (szListPrice == "") continue;
 
-					theComponentPrices.szComponent = szfn;
+					theComponentPrices.szComponent = szReference;
 					theComponentPrices.szComponent += "-";
-					theComponentPrices.szComponent += szfn2;
+					theComponentPrices.szComponent += szTitle;
 
 					theComponentPrices.szSubComponentCharge = "";
 					theComponentPrices.szListPrice = "";
-					theComponentPrices.szCNPrice = szfn3;
+					theComponentPrices.szCNPrice = szListPrice;
 					theComponentPrices.szDiscount = GetParmValuef("Pricing.fFNDiscount").ToString();
 					theComponentPrices.szNet = getNetPrice(theComponentPrices.szCNPrice, theComponentPrices.szDiscount).ToString();
 
-					if (Convert.ToDouble(szfn3) > 0)   {
+					if (Convert.ToDouble(szListPrice) > 0)   {
 						m_CurrentComponentPrices.Add(theComponentPrices);
 
 						theComponentPrices.nComponentSort++;
 						theComponentPrices.nSubSort++;
 					}
 				}
-                if (vnxreader3.IsClosed == false)
-                    vnxreader3.Close();
+                if (vnxreader.IsClosed == false)
+                    vnxreader.Close();
 
-				vnxcommand3.Dispose();
+				vnxcommand.Dispose();
 			}
 			catch (System.Exception vcdException)
 			{

@@ -455,14 +455,14 @@ namespace ZalvaRia
         }
         private double getNetPrice(string cn, string dis)
         {
-            double datum1 = 0;
-            double datum2 = 0;
-            double sti = 0;
+            double dblCN = 0;
+            double dblDiscount = 0;
+            double dblNet = 0;
             try
             {
-                datum1 = double.Parse(cn);
-                datum2 = double.Parse(dis);
-                sti = datum1 - (datum1 * datum2 / 100);
+                dblCN = double.Parse(cn);
+                dblDiscount = double.Parse(dis);
+                dblNet = dblCN - (dblCN * dblDiscount / 100);
             }
             catch (System.Exception e)
             {
@@ -473,7 +473,7 @@ namespace ZalvaRia
                     Environment.Exit(7);
                 }
             }
-            return sti;
+            return dblNet;
         }
         public void getTransTechnicalNotes(ref typeNote pNote, string sRef)
         {
