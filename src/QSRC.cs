@@ -176,7 +176,7 @@ namespace ZalvaRia {
                     ExceptionHandler.HandleException(iAppMode, e, "LoadItemQualityPlans", "QSRC");
                 else {
                     ExceptionHandler.WriteLog(e.Message, "LoadItemQualityPlans", "QSRC", ref notifyIcon1, sVNXFile, sPrintStartTime);
-                    System.Environment.Exit((int)7);
+                    System.Environment.Exit(7);
                 }
             }
 
@@ -211,7 +211,7 @@ namespace ZalvaRia {
                     else
                     {
                         ExceptionHandler.WriteLog(e.Message, "IsStdTecNotes", "QSRC", ref notifyIcon1, sVNXFile, sPrintStartTime);
-                        System.Environment.Exit((int)7);
+                        System.Environment.Exit(7);
                     }
                     return false;
                 }
@@ -337,7 +337,7 @@ namespace ZalvaRia {
                     ExceptionHandler.HandleException(iAppMode, e, "LoadItemUserNotes", "QSRC");
                 else {
                     ExceptionHandler.WriteLog(e.Message, "LoadItemUserNotes", "QSRC", ref notifyIcon1, sVNXFile, sPrintStartTime);
-                    System.Environment.Exit((int)7);
+                    System.Environment.Exit(7);
                 }
             }
         }
@@ -357,7 +357,7 @@ namespace ZalvaRia {
                     ExceptionHandler.HandleException(iAppMode, e, "LoadExceptions", "QSRC");
                 else {
                     ExceptionHandler.WriteLog(e.Message, "LoadExceptions", "QSRC", ref notifyIcon1, sVNXFile, sPrintStartTime);
-                    System.Environment.Exit((int)7);
+                    System.Environment.Exit(7);
                 }
             }
         }

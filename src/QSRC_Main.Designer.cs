@@ -19,7 +19,7 @@ namespace ZalvaRia
 			{
 				// prepare SQL statement
                 sSQL = "Select DISC_TEMPLATE.T_NAME AS NAME, DISC_TEMPLATE.T_DESCRIPTION AS DESCRIPTION," + "DISC_DETAIL.T_DISCOUNT_LEVEL AS DISCOUNT_LEVEL," + "DISC_DETAIL.T_FILTER_COMPONENT AS FILTER_COMPONENT," + "DISC_DETAIL.T_FILTER_VALUE AS FILTER_VALUE," + "DISC_DETAIL.T_DISCOUNT_PERCENT AS DISCOUNT_PERCENT " + "From DISC_TEMPLATE, DISC_DETAIL " + "Where DISC_TEMPLATE.T_ACTIVE = TRUE and DISC_DETAIL.T_NAME = DISC_TEMPLATE.T_NAME;";
-				dbComd = new System.Data.OleDb.OleDbCommand((string) sSQL, m_vnxconn);
+				dbComd = new System.Data.OleDb.OleDbCommand(sSQL, m_vnxconn);
 				
 				// execute SQL
 				drReader = dbComd.ExecuteReader();
@@ -71,7 +71,7 @@ namespace ZalvaRia
 			{
 				// prepare SQL statement
 				sSQL = "SELECT COUNT (PARAMVALUE) AS CNT  FROM (SELECT DISTINCT(PARAMVALUE) FROM CONFIG WHERE PARAMNAME = 'QualityPlans.sITP')";
-				dbComd = new System.Data.OleDb.OleDbCommand((string) sSQL, m_vnxconn);
+				dbComd = new System.Data.OleDb.OleDbCommand(sSQL, m_vnxconn);
 				
 				// execute SQL
 				drReader = dbComd.ExecuteReader();
@@ -182,7 +182,6 @@ namespace ZalvaRia
 			string sTItem = "";
 			string sLItem = "";
 			string sFinalVI = "";
-			string sTempVI = "";
 			
 			System.Data.OleDb.OleDbCommand dbComd;
 			System.Data.OleDb.OleDbDataReader drReader;
@@ -483,7 +482,7 @@ namespace ZalvaRia
 				// prepare SQL statement
 				sSQL = "SELECT COUNT(*) AS CNT FROM QUOTE_ITP_OPTIONWH WHERE ITP_ID = " + iITPId.ToString();
 				sSQL += " AND ITP_OPTION_ID >= 1000";
-				dbComd = new System.Data.OleDb.OleDbCommand((string) sSQL, m_vnxconn);
+				dbComd = new System.Data.OleDb.OleDbCommand(sSQL, m_vnxconn);
 				
 				// execute SQL
 				drReader = dbComd.ExecuteReader();
@@ -537,7 +536,7 @@ namespace ZalvaRia
 				sSQL += " FROM QUOTE_ITP_OPTIONWH, QUOTE_ITP_CUSTOM_OPTION ";
 				sSQL += " WHERE (((QUOTE_ITP_OPTIONWH.ITP_ID)=[QUOTE_ITP_CUSTOM_OPTION].[ITP_ID]) AND ((QUOTE_ITP_OPTIONWH.ITP_OPTION_ID)=[QUOTE_ITP_CUSTOM_OPTION].[ITP_OPTION_ID])) AND ";
 				sSQL = sSQL + " QUOTE_ITP_OPTIONWH.ITP_ID = " + iITPId.ToString() + " ORDER BY  QUOTE_ITP_CUSTOM_OPTION.ITP_SUBCATEGORYUI_ID DESC , QUOTE_ITP_OPTIONWH.ITP_OPTION_ID ";
-                dbComd = new System.Data.OleDb.OleDbCommand((string) sSQL, m_vnxconn);
+                dbComd = new System.Data.OleDb.OleDbCommand(sSQL, m_vnxconn);
 
 				// execute SQL
                 drReader = dbComd.ExecuteReader();

@@ -81,7 +81,6 @@ namespace ZalvaRia
                 IDataReader dr = cmd.ExecuteReader();
                 while (dr.Read())
                 {
-                    string tmpStr = dr.GetValue(dr.GetOrdinal("STANDARD_PLAN")).ToString();
                     retval = Convert.ToBoolean(dr.GetValue(dr.GetOrdinal("STANDARD_PLAN")));
                 }
                 if (dr.IsClosed == false)

@@ -250,7 +250,6 @@ namespace ZalvaRia
             string sLineNO = "";
             string sRefParam = "";
             string sCustParam = "";
-            Exception ex;
 
             try
             {
@@ -267,9 +266,8 @@ namespace ZalvaRia
                                 szCustRef = szCustRef.Substring(0, szCustRef.LastIndexOf(')'));
 
                             }
-                            catch (Exception ex1)
+                            catch (Exception)
                             {
-                                ex = ex1;
                                 szCustRef = " ";
                             }
                         }
@@ -386,9 +384,8 @@ namespace ZalvaRia
                 cmd.Dispose();
 
             }
-            catch (Exception ex1)
+            catch (Exception ex)
             {
-                ex = ex1;
                 if (iAppMode == 0) ExceptionHandler.HandleException(iAppMode, ex, "getPaintNoteAppliedFor", "QSRC");
                 else { ExceptionHandler.WriteLog(ex.Message, "getPaintNoteAppliedFor", "QSRC", ref notifyIcon1, sVNXFile, sPrintStartTime); Environment.Exit(7); }
 
@@ -593,7 +590,6 @@ namespace ZalvaRia
 
             string strSql;
             string val;
-            int i = 0;
 
             try
             {
@@ -626,7 +622,6 @@ namespace ZalvaRia
 
             string strSql;
             string val;
-            int i = 0;
 
             try
             {
@@ -666,7 +661,7 @@ namespace ZalvaRia
             try
             {
 
-                char delimiter = char.Parse(",");
+                char delimiter = ',';
                 String[] sStringArray = sSelectedItems.Split(delimiter);
 
                 strSql = "SELECT COUNT( CO_LINE.LINE_NO)AS CNT FROM CO_LINE, CONFIG ";
@@ -717,7 +712,6 @@ namespace ZalvaRia
             bool bAvilable = true;
             string strSql = "";
             string sStringArray = "";
-            int i = 0;
 
 
             try
