@@ -312,8 +312,8 @@ namespace ZalvaRia
 			string sOptionIDs = "";
 			int[] default_options;
 			bool bFound;
-			System.Data.Common.DbCommand ADODB_Command_Account;
-			System.Data.IDataReader ADODB_RECORDSET_Account;
+			System.Data.Common.DbCommand dbComd;
+			System.Data.IDataReader drReader;
 			typeITPOptions ITPOptions;
 			int i;
 
@@ -341,17 +341,17 @@ namespace ZalvaRia
                 sSQL = sSQL + m_LanguageID + ") and ITP_L.ITP_OPTION_ID IN (" + sOptionIDs.ToString() + ")";
                 sSQL += "ORDER BY ITP_CATEGORY_M.RANK, C.RANK, D.RANK,  ITP_REQUIREMENT_M.RANK, ITP_STANDARDS_M.RANK;";
 
-                ADODB_Command_Account = m_mnssconn.CreateCommand();
-                ADODB_Command_Account.CommandText = sSQL;
-                ADODB_RECORDSET_Account = ADODB_Command_Account.ExecuteReader();
+                dbComd = m_mnssconn.CreateCommand();
+                dbComd.CommandText = sSQL;
+                drReader = dbComd.ExecuteReader();
 
 				m_ITPOptions.Clear();
 
-				while (ADODB_RECORDSET_Account.Read())
+				while (drReader.Read())
 				{
 					ITPOptions = new typeITPOptions();
 					
-					ITPOptions.nIOptionID = short.Parse(ADODB_RECORDSET_Account.GetValue(ADODB_RECORDSET_Account.GetOrdinal("ITP_OPTION_ID")).ToString());
+					ITPOptions.nIOptionID = short.Parse(drReader.GetValue(drReader.GetOrdinal("ITP_OPTION_ID")).ToString());
 
 					for (i = 0; i < default_options.GetLength(0); i++)
 					{
@@ -366,20 +366,20 @@ namespace ZalvaRia
                         }
 					}
 					
-					ITPOptions.iCategoryID = int.Parse(ADODB_RECORDSET_Account.GetValue(ADODB_RECORDSET_Account.GetOrdinal("ITP_CATEGORY_ID")).ToString());
-					ITPOptions.sCategory = ADODB_RECORDSET_Account.GetValue(ADODB_RECORDSET_Account.GetOrdinal("ITP_CATEGORY_DESC")).ToString();
-					ITPOptions.iSubCategoryID = int.Parse(ADODB_RECORDSET_Account.GetValue(ADODB_RECORDSET_Account.GetOrdinal("SUBCATEGORY_ID")).ToString());
-					ITPOptions.sSubCategory = ADODB_RECORDSET_Account.GetValue(ADODB_RECORDSET_Account.GetOrdinal("SUBCATEGORY")).ToString();
-					ITPOptions.iSubSubCategoryID = int.Parse(ADODB_RECORDSET_Account.GetValue(ADODB_RECORDSET_Account.GetOrdinal("SUBSUBCATEGORY_ID")).ToString());
-					ITPOptions.sIStandard = ADODB_RECORDSET_Account.GetValue(ADODB_RECORDSET_Account.GetOrdinal("ITP_STANDARD")).ToString();
+					ITPOptions.iCategoryID = int.Parse(drReader.GetValue(drReader.GetOrdinal("ITP_CATEGORY_ID")).ToString());
+					ITPOptions.sCategory = drReader.GetValue(drReader.GetOrdinal("ITP_CATEGORY_DESC")).ToString();
+					ITPOptions.iSubCategoryID = int.Parse(drReader.GetValue(drReader.GetOrdinal("SUBCATEGORY_ID")).ToString());
+					ITPOptions.sSubCategory = drReader.GetValue(drReader.GetOrdinal("SUBCATEGORY")).ToString();
+					ITPOptions.iSubSubCategoryID = int.Parse(drReader.GetValue(drReader.GetOrdinal("SUBSUBCATEGORY_ID")).ToString());
+					ITPOptions.sIStandard = drReader.GetValue(drReader.GetOrdinal("ITP_STANDARD")).ToString();
 
 					if ((!bFound) && (m_bFactory))
 					{
-						ITPOptions.sRequirment = "** " + ADODB_RECORDSET_Account.GetValue(ADODB_RECORDSET_Account.GetOrdinal("ITP_REQUIREMENT")).ToString();
+						ITPOptions.sRequirment = "** " + drReader.GetValue(drReader.GetOrdinal("ITP_REQUIREMENT")).ToString();
 					}
 					else
 					{
-						ITPOptions.sRequirment = ADODB_RECORDSET_Account.GetValue(ADODB_RECORDSET_Account.GetOrdinal("ITP_REQUIREMENT")).ToString();
+						ITPOptions.sRequirment = drReader.GetValue(drReader.GetOrdinal("ITP_REQUIREMENT")).ToString();
 					}
 
 					GetITPValues(ref ITPOptions, ITPOptions.nIOptionID, iITPId);
@@ -388,10 +388,10 @@ namespace ZalvaRia
 				}
 				
 				// clean up
-				if (ADODB_RECORDSET_Account.IsClosed == false)
-					ADODB_RECORDSET_Account.Close();
+				if (drReader.IsClosed == false)
+					drReader.Close();
 
-				ADODB_Command_Account.Dispose();
+				dbComd.Dispose();
 			}
 			catch (Exception excep)
 			{
@@ -414,45 +414,45 @@ namespace ZalvaRia
 			int iCnt;
 			int iItems = 0;
 			int[] iDefaultOptions = new int[0];
-			System.Data.Common.DbCommand ADODB_Command_Account;
-			System.Data.IDataReader ADODB_RECORDSET_Account;
+			System.Data.Common.DbCommand dbComd;
+			System.Data.IDataReader drReader;
 			
 			try
 			{
 				// prepare SQL statement
 				sSQL = "SELECT COUNT(ITP_OPTION_ID) AS CNT FROM ITP_DEFAULT_L WHERE ITP_TYPE_ID = " + iID.ToString();
 				
-                ADODB_Command_Account = m_mnssconn.CreateCommand();
-                ADODB_Command_Account.CommandText = sSQL;
-                ADODB_RECORDSET_Account = ADODB_Command_Account.ExecuteReader();
+                dbComd = m_mnssconn.CreateCommand();
+                dbComd.CommandText = sSQL;
+                drReader = dbComd.ExecuteReader();
 
-                ADODB_RECORDSET_Account.Read();
-				iCnt = int.Parse(ADODB_RECORDSET_Account.GetValue(ADODB_RECORDSET_Account.GetOrdinal("CNT")).ToString());
+                drReader.Read();
+				iCnt = int.Parse(drReader.GetValue(drReader.GetOrdinal("CNT")).ToString());
 				
-				if (ADODB_RECORDSET_Account.IsClosed == false)
-					ADODB_RECORDSET_Account.Close();
+				if (drReader.IsClosed == false)
+					drReader.Close();
 
-				ADODB_Command_Account.Dispose();
+				dbComd.Dispose();
 
 				iDefaultOptions = new int[iCnt];
 				// prepare SQL statement
 				sSQL = "SELECT ITP_OPTION_ID FROM ITP_DEFAULT_L WHERE ITP_TYPE_ID = " + iID.ToString();
 
-				ADODB_Command_Account = m_mnssconn.CreateCommand();
-				ADODB_Command_Account.CommandText = sSQL;
-                ADODB_RECORDSET_Account = ADODB_Command_Account.ExecuteReader();
+				dbComd = m_mnssconn.CreateCommand();
+				dbComd.CommandText = sSQL;
+                drReader = dbComd.ExecuteReader();
 
-				while (ADODB_RECORDSET_Account.Read())
+				while (drReader.Read())
 				{
-					iDefaultOptions[iItems] = int.Parse(ADODB_RECORDSET_Account.GetValue(ADODB_RECORDSET_Account.GetOrdinal("ITP_OPTION_ID")).ToString());
+					iDefaultOptions[iItems] = int.Parse(drReader.GetValue(drReader.GetOrdinal("ITP_OPTION_ID")).ToString());
 					iItems = iItems + 1;
 				}
 				
 				// clean up
-				if (ADODB_RECORDSET_Account.IsClosed == false)
-					ADODB_RECORDSET_Account.Close();
+				if (drReader.IsClosed == false)
+					drReader.Close();
 
-				ADODB_Command_Account.Dispose();
+				dbComd.Dispose();
 			}
 			catch (Exception excep)
 			{

@@ -396,7 +396,7 @@ namespace ZalvaRia
 
         public string getAdditionalTags(string sLine)
         {
-            OleDbConnection m_temconn;
+            OleDbConnection tempConn;
 
             string strSql;
             string sTags = "";
@@ -404,12 +404,12 @@ namespace ZalvaRia
             try
             {
 
-                m_temconn = new OleDbConnection();
-                m_temconn.ConnectionString = m_vnxconn.ConnectionString.ToString();
-                m_temconn.Open();
+                tempConn = new OleDbConnection();
+                tempConn.ConnectionString = m_vnxconn.ConnectionString.ToString();
+                tempConn.Open();
 
                 strSql = "SELECT SERIAL_NUM FROM TAG WHERE LINE_NO = " + SafeNumberList(sLine.ToString()) + " ORDER BY VAL(TAG_NUM) ";
-                OleDbCommand cmd = new OleDbCommand(strSql, m_temconn);
+                OleDbCommand cmd = new OleDbCommand(strSql, tempConn);
                 OleDbDataReader dr = cmd.ExecuteReader();
 
                 while (dr.Read())
@@ -425,7 +425,7 @@ namespace ZalvaRia
                 if (sTags.Length > 0) sTags = sTags.Substring(0, sTags.Length - 1);
 
                 if (!dr.IsClosed) dr.Close();
-                m_temconn.Dispose();
+                tempConn.Dispose();
 
             }
             catch (Exception ex)
@@ -439,7 +439,7 @@ namespace ZalvaRia
         public string getAdditionalSerialNo(string sLine)
         {
 
-            OleDbConnection m_temconn;
+            OleDbConnection tempConn;
 
             string strSql;
             string sTags = "";
@@ -447,13 +447,13 @@ namespace ZalvaRia
             try
             {
 
-                m_temconn = new OleDbConnection();
-                m_temconn.ConnectionString = m_vnxconn.ConnectionString.ToString();
-                m_temconn.Open();
+                tempConn = new OleDbConnection();
+                tempConn.ConnectionString = m_vnxconn.ConnectionString.ToString();
+                tempConn.Open();
 
 
                 strSql = "SELECT CHAR1 FROM TAG WHERE LINE_NO = " + SafeNumberList(sLine.ToString()) + " ORDER BY VAL(TAG_NUM) ";
-                OleDbCommand cmd = new OleDbCommand(strSql, m_temconn);
+                OleDbCommand cmd = new OleDbCommand(strSql, tempConn);
                 OleDbDataReader dr = cmd.ExecuteReader();
 
                 while (dr.Read())
@@ -469,7 +469,7 @@ namespace ZalvaRia
                 if (sTags.Length > 0) sTags = sTags.Substring(0, sTags.Length - 1);
 
                 if (!dr.IsClosed) dr.Close();
-                m_temconn.Dispose();
+                tempConn.Dispose();
 
             }
             catch (Exception ex)
@@ -711,7 +711,7 @@ namespace ZalvaRia
         {
             bool bAvilable = true;
             string strSql = "";
-            string sStringArray = "";
+            string sMissingLines = "";
 
 
             try
@@ -725,7 +725,7 @@ namespace ZalvaRia
 
                 while (dr.Read())
                 {
-                    sStringArray = sStringArray + dr.GetValue(dr.GetOrdinal("Line")).ToString() + ",";
+                    sMissingLines = sMissingLines + dr.GetValue(dr.GetOrdinal("Line")).ToString() + ",";
 
                 }
 
@@ -733,16 +733,16 @@ namespace ZalvaRia
                 if (!dr.IsClosed) dr.Close();
                 cmd.Dispose();
 
-                if (sStringArray.Length > 0)
+                if (sMissingLines.Length > 0)
                 {
-                    sStringArray = sStringArray.ToString().Substring(0, sStringArray.Length - 1);
+                    sMissingLines = sMissingLines.ToString().Substring(0, sMissingLines.Length - 1);
                     bAvilable = false;
                 }
 
                 if (!bAvilable)
                 {
                     MessageBox.Show("Export Compliance Check...\nUnable to continue the Print . " +
-                        "The following Line No. [" + sStringArray.ToString() + "] does not have Application Name (service) .", "VReports", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        "The following Line No. [" + sMissingLines.ToString() + "] does not have Application Name (service) .", "VReports", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 }
 
                 return bAvilable;

@@ -24,7 +24,7 @@ namespace ZalvaRia
                 string sSQL,iOptionid ;
                 string sOrg1_Value="", sOrg2_Value="", sOrg3_Value="", sProc_Value="", sAcceptance_Value="";
 				bool bDoc = false;
-                string iStandardoptionid = "";
+                string sNonStandardOptions = "";
 				typeQPImpact QImp;
 				QImp = new typeQPImpact();
 				if (sOptions =="")
@@ -75,8 +75,8 @@ namespace ZalvaRia
 				if(!rdr.IsClosed) rdr.Close();
 
 				//get non-standard inspection point options
-				iStandardoptionid = getNONStandardITPOptions(int.Parse(iITP_ID.ToString()));
-                 if(iStandardoptionid!="")
+				sNonStandardOptions = getNONStandardITPOptions(int.Parse(iITP_ID.ToString()));
+                 if(sNonStandardOptions!="")
                  {
                      sSQL = "SELECT ITP_L.ITP_OPTION_ID, ITP_CATEGORY_LNG.ITP_CATEGORY_ID, ITP_CATEGORY_LNG.ITP_CATEGORY_DESC, A.ITP_SUBCATEGORY_ID AS SUBCATEGORY_ID, ";
                      sSQL += "A.ITP_SUBCATEGORY_DESC AS SUBCATEGORY, B.ITP_SUBCATEGORY_ID AS SUBSUBCATEGORY_ID, B.ITP_SUBCATEGORY_DESC AS SUBSUBCATEGORY,";
@@ -89,7 +89,7 @@ namespace ZalvaRia
                      sSQL += "AND ITP_CATEGORY_LNG.ITP_CATEGORY_ID = ITP_CATEGORY_M.ITP_CATEGORY_ID AND A.ITP_SUBCATEGORY_ID =C.ITP_SUBCATEGORY_ID AND B.ITP_SUBCATEGORY_ID = D.ITP_SUBCATEGORY_ID AND ITP_REQUIREMENT_LNG.ITP_REQUIREMENT_ID = ITP_REQUIREMENT_M.ITP_REQUIREMENT_ID AND ITP_STANDARDS_M.ITP_STANDARD_ID = ITP_STANDARDS_LNG.ITP_STANDARD_ID AND (ITP_L.ITP_BOM_IMPACT <> TRUE AND ITP_L.ITP_ROUTING_IMPACT <> TRUE ) AND ";
                      cmd = m_mnssconn.CreateCommand();
                      addLanguageParameters(cmd, 8);
-                     string sNonStandardMarks = addListParameters(cmd, iStandardoptionid);
+                     string sNonStandardMarks = addListParameters(cmd, sNonStandardOptions);
                      sSQL += "ITP_CATEGORY_LNG.LANGUAGE_ID = (?) AND A.LANGUAGE_ID = (?) AND B.LANGUAGE_ID = (?) AND ITP_REQUIREMENT_LNG.LANGUAGE_ID = (?) AND ITP_STANDARDS_LNG.LANGUAGE_ID = (?) AND ITP_ACCEPT_LNG.LANGUAGE_ID = (?) AND ITP_SAMPLING_PLAN_LNG.LANGUAGE_ID = (?) AND ITP_PROCEDURES_LNG.LANGUAGE_ID = (?) and ITP_L.ITP_OPTION_ID IN (" + sNonStandardMarks + ")";
                      sSQL += "ORDER BY ITP_L.ITP_OPTION_ID ;";
                      cmd.CommandText = sSQL;
