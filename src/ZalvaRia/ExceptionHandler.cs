@@ -21,7 +21,7 @@ namespace ZalvaRia
 
             StreamWriter swLog = null;
 
-            sErrorMsg = DateTime.Now + " -  Module:" + sModule + ",Method: " + sMethod + "," + e.Message.ToString();
+            sErrorMsg = DateTime.Now + " -  Module:" + sModule + ",Method: " + sMethod + "," + e.Message;
             logFilePath = Path.Combine(System.Environment.GetFolderPath(Environment.SpecialFolder.Personal), "VReport.log");
             swLog = new System.IO.StreamWriter(logFilePath, true);
             //Write Error To Error Log File
@@ -33,9 +33,9 @@ namespace ZalvaRia
                 sMsg = "An error occured in the application. \n\n";
                 sMsg += "Method : " + sMethod + "\n";
                 sMsg += "Module : " + sModule + "\n\n";
-                sMsg += "Error Description : " + e.Message.ToString();
+                sMsg += "Error Description : " + e.Message;
 
-                MessageBox.Show(sMsg.ToString(), "VReports", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(sMsg, "VReports", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
         }
@@ -68,7 +68,6 @@ namespace ZalvaRia
             swLog.Close();
 
             notify.BalloonTipTitle = "VReports Running in Silent Mode";
-            notify.BalloonTipText = "Working...";
             notify.BalloonTipIcon = ToolTipIcon.Error;
             notify.BalloonTipText = "Print Job Failed. Please Check the Log File for detials";
             notify.ShowBalloonTip(1);

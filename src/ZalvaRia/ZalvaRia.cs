@@ -1,5 +1,4 @@
 using System;
-using System.Windows.Forms;
 using System.Data.Common;
 
 namespace ZalvaRia
@@ -100,8 +99,7 @@ namespace ZalvaRia
 
         private string GenerateIdentity()
         {
-            string result = "";
-            result = "{ID\r\n";
+            string result = "{ID\r\n";
             result += "  [QN:" + qsrc.m_CO.quoteno + "]\r\n";
             result += "  [CUST:" + qsrc.m_CUSTOMER.name + "]\r\n";
             result += "  [RFQN:" + qsrc.m_CO.contractno + "]\r\n";
@@ -121,8 +119,7 @@ namespace ZalvaRia
 
         private string GenerateValveSA()
         {
-            string result = "";
-            result = "{VSA\r\n";
+            string result = "{VSA\r\n";
             result += "[MODN:" + qsrc.GetParmValue("Parameters.Sizing.ValveActuator.ValveSelection.sModelNum", "Parameters.Sizing.ValveActuator.ValveSelection.svsModelNum", true) + "]\r\n";
             result += "[TYPE:" + qsrc.GetParmValue("Parameters.Sizing.ValveActuator.ValveSelection.sValveType") + "]\r\n";
             result += "[LINE:" + qsrc.GetParmValue("Parameters.Sizing.ValveActuator.ValveSelection.sValveGroup") + "]\r\n";
@@ -144,8 +141,7 @@ namespace ZalvaRia
 
         private string GenerateBodySAMatls()
         {
-            string result = "";
-            result = "{BSAM\r\n";
+            string result = "{BSAM\r\n";
             result += "  [CNST:" + qsrc.GetParmValue("Parameters.Configuration.Valve.ConstructionDetails.sMaterialGroup", "Parameters.Configuration.Valve.ConstructionDetails.svsMaterialGroup", true) + "]\r\n";
             result += "  [BODY:" + qsrc.GetParmValue("Parameters.Sizing.ValveActuator.ValveSelection.sBodyMaterial", "Parameters.Sizing.ValveActuator.ValveSelection.svsBodyMaterial", true) + "]\r\n";
             result += "  [BLWS:" + qsrc.GetParmValue("Materials.sBellowsSeal", "Materials.svsBellowsSeal", true) + "]\r\n";
@@ -164,8 +160,7 @@ namespace ZalvaRia
 
         private string GenerateBoltingMatls()
         {
-            string result = "";
-            result = "{BLTM\r\n";
+            string result = "{BLTM\r\n";
             result += "  [BDST:" + qsrc.GetParmValue("Parameters.Configuration.Materials.sBodyStuds", "Parameters.Configuration.Materials.svsBodyStuds", true) + "]\r\n";
             result += "  [BDNT:" + qsrc.GetParmValue("Parameters.Configuration.Materials.sBodyNuts", "Parameters.Configuration.Materials.svsBodyNuts", true) + "]\r\n";
             result += "  [BDGT:" + qsrc.GetParmValue("Parameters.Configuration.Materials.sBodyGasket", "Parameters.Configuration.Materials.svsBodyGasket", true) + "]\r\n";
@@ -180,8 +175,7 @@ namespace ZalvaRia
 
         private string GeneratePackingMatls()
         {
-            string result = "";
-            result = "{PKGM\r\n";
+            string result = "{PKGM\r\n";
             result += "  [PKNG:" + qsrc.GetParmValue("Parameters.Sizing.ValveActuator.ValveSelection.sPacking", "Parameters.Sizing.ValveActuator.ValveSelection.svsPacking", true) + "]\r\n";
             result += "  [PFLW:" + qsrc.GetParmValue("Parameters.Configuration.Materials.sPackingFollower", "Parameters.Configuration.Materials.svsPackingFollower", true) + "]\r\n";
             result += "  [PFLG:" + qsrc.GetParmValue("Parameters.Configuration.Materials.sPackingFlange", "Parameters.Configuration.Materials.svsPackingFlange", true) + "]\r\n";
@@ -201,8 +195,7 @@ namespace ZalvaRia
 
         private string GenerateTrimMatls()
         {
-            string result = "";
-            result = "{TRMM\r\n";
+            string result = "{TRMM\r\n";
             result += "  [STEM:" + qsrc.GetParmValue("Parameters.Configuration.Materials.sStemShaft", "Parameters.Configuration.Materials.svsStemShaft", true) + "]\r\n";
             result += "  [PLUG:" + qsrc.GetParmValue("Parameters.Configuration.Materials.sPlug", "Parameters.Configuration.Materials.svsPlug", true) + "]\r\n";
             result += "  [SEAT:" + qsrc.GetParmValue("Parameters.Configuration.Materials.sSeatRing", "Parameters.Configuration.Materials.svsSeatRing", true) + "]\r\n";
@@ -233,8 +226,7 @@ namespace ZalvaRia
 
         private string GenerateActuation()
         {
-            string result = "";
-            result = "{ACTN\r\n";
+            string result = "{ACTN\r\n";
             result += "  [AMDL:" + qsrc.GetParmValue("Parameters.Sizing.ValveActuator.Actuator.sModel", "Parameters.Sizing.ValveActuator.Actuator.svsModel", true) + "]\r\n";
             result += "  [ATYP:" + qsrc.GetParmValue("Parameters.Sizing.ValveActuator.Actuator.sType", "Parameters.Sizing.ValveActuator.Actuator.svsType", true) + "]\r\n";
             result += "  [ASIZ:" + qsrc.GetParmValue("Parameters.Sizing.ValveActuator.Actuator.sSize", "Parameters.Sizing.ValveActuator.Actuator.svsSize", true) + "]\r\n";
@@ -251,8 +243,7 @@ namespace ZalvaRia
 
         private string GeneratePositioner()
         {
-            string result = "";
-            result = "{PSNR\r\n";
+            string result = "{PSNR\r\n";
             result += "  [PTAG:" + qsrc.GetParmValue("Parameters.ItemData.sPositionerTag") + "]\r\n";
             result += "  [PTYP:" + qsrc.GetParmValue("Parameters.Configuration.Accessories.Positioner.sPositionerType", "Parameters.Configuration.Accessories.Positioner.svsPositionerType", true) + "]\r\n";
             result += "  [PMFG:" + qsrc.GetParmValue("Parameters.Configuration.Accessories.Positioner.sManufacturer", "Parameters.Configuration.Accessories.Positioner.svsMfg", true) + "]\r\n";
@@ -292,8 +283,7 @@ namespace ZalvaRia
 
         private string GenerateTransducer()
         {
-            string result = "";
-            result = "{TDCR\r\n";
+            string result = "{TDCR\r\n";
             result += "  [TTAG:" + qsrc.GetParmValue("Parameters.ItemData.sTransducerTag") + "]\r\n";
             result += "  [TQTY:" + qsrc.GetParmValue("Transducer.iQty") + "]\r\n";
             result += "  [TMFG:" + qsrc.GetParmValue("Parameters.Configuration.Accessories.Transducer.sManufacturer") + "]\r\n";
@@ -315,8 +305,7 @@ namespace ZalvaRia
 
         private string GenerateBooster()
         {
-            string result = "";
-            result = "{BSTR\r\n";
+            string result = "{BSTR\r\n";
             result += "  [BTAG:" + qsrc.GetParmValue("Parameters.ItemData.sBoosterTag") + "]\r\n";
             result += "  [BQTY:" + qsrc.GetParmValue("Booster.iQty") + "]\r\n";
             result += "  [BMFG:" + qsrc.GetParmValue("Parameters.Configuration.Accessories.Booster.sManufacturer", "Booster.svsMfg", true) + "]\r\n";
@@ -339,8 +328,7 @@ namespace ZalvaRia
 
         private string GenerateSwitch()
         {
-            string result = "";
-            result = "{SWCH\r\n";
+            string result = "{SWCH\r\n";
             result += "  [STAG:" + qsrc.GetParmValue("Parameters.ItemData.sSwitchTag") + "]\r\n";
             result += "  [SQTY:" + qsrc.GetParmValue("Switch.iQty") + "]\r\n";
             result += "  [SMFG:" + qsrc.GetParmValue("Parameters.Configuration.Accessories.Switch.sManufacturer", "Parameters.Configuration.Accessories.Switch.svsManufacturer", true) + "]\r\n";
@@ -365,8 +353,7 @@ namespace ZalvaRia
 
         private string GenerateSolenoid()
         {
-            string result = "";
-            result = "{SLND\r\n";
+            string result = "{SLND\r\n";
             result += "  [SLTG:" + qsrc.GetParmValue("Parameters.ItemData.sSolenoidTag") + "]\r\n";
             result += "  [SLTP:" + qsrc.GetParmValue("Parameters.Configuration.Accessories.Solenoid.sType", "Solenoid.svsType", true) + "]\r\n";
             result += "  [SLMF:" + qsrc.GetParmValue("Parameters.Configuration.Accessories.Solenoid.sManufacturer", "Solenoid.svsMfg", true) + "]\r\n";
@@ -396,8 +383,7 @@ namespace ZalvaRia
 
         private string GenerateTransferLockup()
         {
-            string result = "";
-            result = "{TLKP\r\n";
+            string result = "{TLKP\r\n";
             result += "  [TLT1:" + qsrc.GetParmValue("TransferLockup.sValve1Tag") + "]\r\n";
             result += "  [TLM1:" + qsrc.GetParmValue("TransferLockup.sValve1Model", "TransferLockup.svsValve1Model", true) + "]\r\n";
             result += "  [TLB1:" + qsrc.GetParmValue("TransferLockup.sValve1BodyMaterial", "TransferLockup.svsValve1BodyMaterial", true) + "]\r\n";
@@ -421,8 +407,7 @@ namespace ZalvaRia
 
         private string GenerateTubingAirset()
         {
-            string result = "";
-            result = "{TBAS\r\n";
+            string result = "{TBAS\r\n";
             result += "  [TAAS: " + qsrc.GetParmValue("Parameters.Configuration.Accessories.Airset.sAirset", "Airset.svsAirset", true) + "]\r\n";
             result += "  [TAAG: " + qsrc.GetParmValue("Parameters.Configuration.Accessories.Airset.sAirsetGaugeType", "Airset.svsAirsetGaugeType", true) + "]\r\n";
             result += "  [TAGI: " + qsrc.GetParmValue("Airset.sAirsetGaugeInternalsMatl", "Airset.svsAirsetGaugeInternalsMatl", true) + "]\r\n";
@@ -504,8 +489,7 @@ namespace ZalvaRia
         }
         private string GenerateNotes()
         {
-            string result = "";
-            result = "{NOTE\r\n";
+            string result = "{NOTE\r\n";
             foreach (QSRC.typeNote currentNote in qsrc.m_ItemNotes)
             {
                 result += currentNote.szNoteReference + ":" + currentNote.szNoteSubject + " - " + currentNote.szNoteText + "\r\n";
