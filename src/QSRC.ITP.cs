@@ -338,10 +338,10 @@ namespace ZalvaRia
                 sSQL = sSQL + m_LanguageID + ") AND B.LANGUAGE_ID = (" + m_LanguageID + ") AND ITP_REQUIREMENT_LNG.LANGUAGE_ID = (";
                 sSQL = sSQL + m_LanguageID + ") AND ITP_STANDARDS_LNG.LANGUAGE_ID = (" + m_LanguageID + ") AND ITP_ACCEPT_LNG.LANGUAGE_ID = (";
                 sSQL = sSQL + m_LanguageID + ") AND ITP_SAMPLING_PLAN_LNG.LANGUAGE_ID = (" + m_LanguageID + ") AND ITP_PROCEDURES_LNG.LANGUAGE_ID = (";
-                sSQL = sSQL + m_LanguageID + ") and ITP_L.ITP_OPTION_ID IN (" + sOptionIDs.ToString() + ")";
+                dbComd = m_mnssconn.CreateCommand();
+                sSQL = sSQL + m_LanguageID + ") and ITP_L.ITP_OPTION_ID IN (" + AddLineParameters((System.Data.OleDb.OleDbCommand)dbComd, sOptionIDs) + ")";
                 sSQL += "ORDER BY ITP_CATEGORY_M.RANK, C.RANK, D.RANK,  ITP_REQUIREMENT_M.RANK, ITP_STANDARDS_M.RANK;";
 
-                dbComd = m_mnssconn.CreateCommand();
                 dbComd.CommandText = sSQL;
                 drReader = dbComd.ExecuteReader();
 

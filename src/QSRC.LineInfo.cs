@@ -5,22 +5,10 @@ namespace ZalvaRia
     using System.Data;
     using System.Data.OleDb;
     using System.Drawing;
-    using System.Text;
     using System.Windows.Forms;
 
     public partial class QSRC : Component
     {
-        private static string SafeNumberList(string sValue)
-        {
-            if (sValue == null) return null;
-            StringBuilder sb = new StringBuilder();
-            foreach (char ch in sValue)
-            {
-                if ((ch >= '0' && ch <= '9') || ch == ',' || ch == ' ') sb.Append(ch);
-            }
-            return sb.ToString();
-        }
-
         public bool isITPVaild(int Lineno)
         {
             string strSql;
@@ -147,9 +135,10 @@ namespace ZalvaRia
 
             try
             {
-                strSql = "SELECT LINE_NO FROM CO_LINE_FN WHERE REFERENCE = ? AND LINE_NO IN (" + SafeNumberList(sSelectedLines.ToString()) + ") ";
-                OleDbCommand cmd1 = new OleDbCommand(strSql, m_vnxconn);
+                OleDbCommand cmd1 = new OleDbCommand("", m_vnxconn);
                 cmd1.Parameters.AddWithValue("?", szRefno.ToString());
+                strSql = "SELECT LINE_NO FROM CO_LINE_FN WHERE REFERENCE = ? AND LINE_NO IN (" + AddLineParameters(cmd1, sSelectedLines) + ") ";
+                cmd1.CommandText = strSql;
                 OleDbDataReader dr1 = cmd1.ExecuteReader();
                 while (dr1.Read())
                 {
@@ -170,10 +159,9 @@ namespace ZalvaRia
                 strSql += " A.PARAMNAME = 'SERVICELEVEL.SITEM') AND ";
                 strSql += " IIF (PRODUCT = 1 OR PRODUCT = 10 ,B.PARAMNAME = 'Parameters.ItemData.sValveTag', B.PARAMNAME = 'ServiceLevel.sTag') ";
                 strSql += " AND A.LINE = B.LINE AND A.LINE = CO_LINE.LINE_NO AND  B.LINE = CO_LINE.LINE_NO AND ";
-                strSql = strSql + " A.LINE IN (" + sLines.ToString() + ") order by a.line ";
-
-
-                OleDbCommand cmd = new OleDbCommand(strSql, m_vnxconn);
+                OleDbCommand cmd = new OleDbCommand("", m_vnxconn);
+                strSql = strSql + " A.LINE IN (" + AddLineParameters(cmd, sLines) + ") order by a.line ";
+                cmd.CommandText = strSql;
                 OleDbDataReader dr = cmd.ExecuteReader();
 
                 while (dr.Read())
@@ -248,12 +236,13 @@ namespace ZalvaRia
             string sTag = "";
             string sField = "";
             string sLineNO = "";
-            string sRefParam = "";
             string sCustParam = "";
 
             try
             {
                 if (sSelectedLines.Length == 0) return " ";
+                OleDbCommand cmd1 = new OleDbCommand("", m_vnxconn);
+                cmd1.Parameters.AddWithValue("?", szRefno.ToString());
                 if (szRefno == "6")
                 {
                     if (szCustRef.Length > 3)
@@ -273,11 +262,10 @@ namespace ZalvaRia
                         }
                     }
 
-                    strSql = " SELECT A.LINE FROM CONFIG A ,CONFIG  B  WHERE A.PARAMVALUE = ? AND A.LINE IN (" + SafeNumberList(sSelectedLines) + " ) ";
+                    strSql = " SELECT A.LINE FROM CONFIG A ,CONFIG  B  WHERE A.PARAMVALUE = ? AND A.LINE IN (" + AddLineParameters(cmd1, sSelectedLines) + " ) ";
                     strSql += " AND A.PARAMNAME = 'PARAMETERS.FACTORYDATA.QUALITYPLANS.GENERAL.PAINTING.IPAINTING' AND ";
                     strSql = strSql + " B.PARAMNAME = 'QUALITYPLANS.SCUSTOMPAINTNOTEREF' AND B.PARAMVALUE = ? AND A.LINE = B.LINE ";
                     strSql += " ORDER BY A.LINE ";
-                    sRefParam = szRefno.ToString();
                     sCustParam = szCustRef.ToString();
 
                 }
@@ -292,16 +280,14 @@ namespace ZalvaRia
                     string[] szPrepRef = szCustRef.Split('-');
 
                     strSql = "SELECT A.LINE FROM CONFIG A,CONFIG B WHERE ";
-                    strSql += "(A.PARAMNAME = 'PARAMETERS.FACTORYDATA.QUALITYPLANS.GENERAL.PAINTING.IPAINTING' AND A.PARAMVALUE = ?)  AND A.LINE IN (" + SafeNumberList(sSelectedLines.ToString()) + " ) AND ";
+                    strSql += "(A.PARAMNAME = 'PARAMETERS.FACTORYDATA.QUALITYPLANS.GENERAL.PAINTING.IPAINTING' AND A.PARAMVALUE = ?)  AND A.LINE IN (" + AddLineParameters(cmd1, sSelectedLines) + " ) AND ";
                     strSql = strSql + "(B.PARAMNAME = 'Parameters.FactoryData.QualityPlans.General.Painting.iPrep' AND B.PARAMVALUE = ?) AND ";
                     strSql += "(A.LINE = B.LINE) ";
-                    sRefParam = szRefno.ToString();
                     sCustParam = szPrepRef[1].ToString();
 
                 }
 
-                OleDbCommand cmd1 = new OleDbCommand(strSql, m_vnxconn);
-                cmd1.Parameters.AddWithValue("?", sRefParam);
+                cmd1.CommandText = strSql;
                 cmd1.Parameters.AddWithValue("?", sCustParam);
                 OleDbDataReader dr1 = cmd1.ExecuteReader();
 
@@ -322,10 +308,9 @@ namespace ZalvaRia
                 strSql += " A.PARAMNAME = 'SERVICELEVEL.SITEM') AND ";
                 strSql += " IIF (PRODUCT = 1  OR  PRODUCT = 10  ,B.PARAMNAME = 'Parameters.ItemData.sValveTag', B.PARAMNAME = 'ServiceLevel.sTag') ";
                 strSql += " AND A.LINE = B.LINE AND A.LINE = CO_LINE.LINE_NO AND  B.LINE = CO_LINE.LINE_NO AND ";
-                strSql = strSql + " A.LINE IN (" + sLines.ToString() + ") order by a.line ";
-
-
-                OleDbCommand cmd = new OleDbCommand(strSql, m_vnxconn);
+                OleDbCommand cmd = new OleDbCommand("", m_vnxconn);
+                strSql = strSql + " A.LINE IN (" + AddLineParameters(cmd, sLines) + ") order by a.line ";
+                cmd.CommandText = strSql;
                 OleDbDataReader dr = cmd.ExecuteReader();
 
                 while (dr.Read())
@@ -408,8 +393,9 @@ namespace ZalvaRia
                 tempConn.ConnectionString = m_vnxconn.ConnectionString.ToString();
                 tempConn.Open();
 
-                strSql = "SELECT SERIAL_NUM FROM TAG WHERE LINE_NO = " + SafeNumberList(sLine.ToString()) + " ORDER BY VAL(TAG_NUM) ";
+                strSql = "SELECT SERIAL_NUM FROM TAG WHERE LINE_NO = ? ORDER BY VAL(TAG_NUM) ";
                 OleDbCommand cmd = new OleDbCommand(strSql, tempConn);
+                cmd.Parameters.AddWithValue("@LINE_NO", int.Parse(sLine));
                 OleDbDataReader dr = cmd.ExecuteReader();
 
                 while (dr.Read())
@@ -452,8 +438,9 @@ namespace ZalvaRia
                 tempConn.Open();
 
 
-                strSql = "SELECT CHAR1 FROM TAG WHERE LINE_NO = " + SafeNumberList(sLine.ToString()) + " ORDER BY VAL(TAG_NUM) ";
+                strSql = "SELECT CHAR1 FROM TAG WHERE LINE_NO = ? ORDER BY VAL(TAG_NUM) ";
                 OleDbCommand cmd = new OleDbCommand(strSql, tempConn);
+                cmd.Parameters.AddWithValue("@LINE_NO", int.Parse(sLine));
                 OleDbDataReader dr = cmd.ExecuteReader();
 
                 while (dr.Read())
@@ -562,8 +549,9 @@ namespace ZalvaRia
             try
             {
 
-                strSql = "SELECT ACCEPT_CRITERIA FROM QUOTE_ITP_OPTIONWH WHERE ITP_ID = " + SafeNumberList(sITP_ID.ToString()) + "  ORDER BY ITP_OPTION_ID ";
+                strSql = "SELECT ACCEPT_CRITERIA FROM QUOTE_ITP_OPTIONWH WHERE ITP_ID = ?  ORDER BY ITP_OPTION_ID ";
                 OleDbCommand cmd = new OleDbCommand(strSql, m_vnxconn);
+                cmd.Parameters.AddWithValue("@ITP_ID", int.Parse(sITP_ID));
                 OleDbDataReader dr = cmd.ExecuteReader();
                 m_ITPAcceptanceCrertia.Clear();
 
@@ -594,8 +582,9 @@ namespace ZalvaRia
             try
             {
                 m_ItemTags.Clear();
-                strSql = "SELECT SERIAL_NUM FROM TAG WHERE LINE_NO = " + SafeNumberList(sLine.ToString()) + " ";
+                strSql = "SELECT SERIAL_NUM FROM TAG WHERE LINE_NO = ? ";
                 OleDbCommand cmd = new OleDbCommand(strSql, m_vnxconn);
+                cmd.Parameters.AddWithValue("@LINE_NO", int.Parse(sLine));
                 OleDbDataReader dr = cmd.ExecuteReader();
 
                 while (dr.Read())
@@ -627,8 +616,9 @@ namespace ZalvaRia
             {
                 m_ItemSerialNo.Clear();
 
-                strSql = "SELECT CHAR1 FROM TAG WHERE LINE_NO = " + SafeNumberList(sLine.ToString()) + " ";
+                strSql = "SELECT CHAR1 FROM TAG WHERE LINE_NO = ? ";
                 OleDbCommand cmd = new OleDbCommand(strSql, m_vnxconn);
+                cmd.Parameters.AddWithValue("@LINE_NO", int.Parse(sLine));
                 OleDbDataReader dr = cmd.ExecuteReader();
 
                 while (dr.Read())
@@ -664,11 +654,11 @@ namespace ZalvaRia
                 char delimiter = ',';
                 String[] sStringArray = sSelectedItems.Split(delimiter);
 
+                OleDbCommand cmd = new OleDbCommand("", m_vnxconn);
                 strSql = "SELECT COUNT( CO_LINE.LINE_NO)AS CNT FROM CO_LINE, CONFIG ";
                 strSql += "WHERE (((CONFIG.PARAMNAME)='QualityPlans.sITP')) AND CONFIG.PARAMVALUE = ''  AND  CO_LINE.LINE_NO = CONFIG.LINE AND ";
-                strSql = strSql + "(CO_LINE.PRODUCT = 1  OR CO_LINE.PRODUCT = 2)  AND CO_LINE.LINE_NO  IN (" + SafeNumberList(sSelectedItems.ToString()) + " ) ";
-
-                OleDbCommand cmd = new OleDbCommand(strSql, m_vnxconn);
+                strSql = strSql + "(CO_LINE.PRODUCT = 1  OR CO_LINE.PRODUCT = 2)  AND CO_LINE.LINE_NO  IN (" + AddLineParameters(cmd, sSelectedItems) + " ) ";
+                cmd.CommandText = strSql;
                 OleDbDataReader dr = cmd.ExecuteReader();
 
                 while (dr.Read())
@@ -717,10 +707,11 @@ namespace ZalvaRia
             try
             {
 
+                OleDbCommand cmd = new OleDbCommand("", m_vnxconn);
                 strSql = "SELECT Line  FROM CO_LINE, CONFIG ";
                 strSql += "WHERE (((CONFIG.PARAMNAME)='Parameters.ItemData.sService')) AND CONFIG.PARAMVALUE = ''  AND  CO_LINE.LINE_NO = CONFIG.LINE AND ";
-                strSql = strSql + "(CO_LINE.PRODUCT = 1  OR CO_LINE.PRODUCT = 2 OR CO_LINE.PRODUCT = 10)  AND CO_LINE.LINE_NO  IN (" + SafeNumberList(sSelectedItems.ToString()) + " ) ";
-                OleDbCommand cmd = new OleDbCommand(strSql, m_vnxconn);
+                strSql = strSql + "(CO_LINE.PRODUCT = 1  OR CO_LINE.PRODUCT = 2 OR CO_LINE.PRODUCT = 10)  AND CO_LINE.LINE_NO  IN (" + AddLineParameters(cmd, sSelectedItems) + " ) ";
+                cmd.CommandText = strSql;
                 OleDbDataReader dr = cmd.ExecuteReader();
 
                 while (dr.Read())

@@ -851,11 +851,12 @@ namespace ZalvaRia
         public bool CheckContactInfo(string sSelectedLines)
         {
 
-            OleDbCommand myCommand = new OleDbCommand("Select Count(PARAMNAME) as cnt from CONFIG where (PARAMVALUE ='' Or PARAMVALUE Is Null) And (PARAMNAME='Parameters.HiddenParms.UserPhone' Or PARAMNAME='Parameters.HiddenParms.User')  And LINE In (" + SafeNumberList(sSelectedLines) + ");", m_vnxconn);
+            OleDbCommand myCommand = new OleDbCommand("", m_vnxconn);
             OleDbDataReader myReader1;
             int iVal = 0;
             try
             {
+                myCommand.CommandText = "Select Count(PARAMNAME) as cnt from CONFIG where (PARAMVALUE ='' Or PARAMVALUE Is Null) And (PARAMNAME='Parameters.HiddenParms.UserPhone' Or PARAMNAME='Parameters.HiddenParms.User')  And LINE In (" + AddLineParameters(myCommand, sSelectedLines) + ");";
                 myReader1 = myCommand.ExecuteReader();
                 while (myReader1.Read())
                 {
